@@ -1,0 +1,411 @@
+using System;
+using System.IO;
+using PDS.Geo.Core;
+
+namespace ip;
+
+/// <summary>
+/// Builds the matching GenericImage subclass, either from a file on disk or from in-memory data
+/// described by processing options.
+/// </summary>
+public class PdsImgProcessFactory
+{
+    // Summary:
+    //     Gets an GenericImage object based on the input file name (and path).
+    //     Notes: Currently supports bitmap images (png, jpg, bmp) and PDS3 (.IMG/.LBL)
+    //     or PDS4 (.XML) labelled images based on the file extensions; other types
+    //     throw an exception.
+    //     Return: An image object GenericImage that offers many capablities for image
+    //     processing and manipulation.
+    public static GenericImage GetImage(string fileWithFullPath)
+    {
+        if (File.Exists(fileWithFullPath))
+        {
+            GenericImage result = null;
+            // The path is lowered and then tested with substring checks anywhere in it. The checks
+            // run in order: .png/.jpg/.bmp first, then .img/.lbl as PDS3, and then .img/.xml as
+            // PDS4. The lowered path is also what gets passed to the label readers.
+            string text = fileWithFullPath.ToLowerInvariant();
+            if (text.Contains(".png") || text.Contains(".jpg") || text.Contains(".bmp"))
+            {
+                using PdsBitmap pdsBitmap = new PdsBitmap(fileWithFullPath);
+                result = pdsBitmap;
+            }
+            else
+            {
+                if (text.Contains(".img") || text.Contains(".lbl"))
+                {
+                    // ReadLabel throws when size or sample fields are missing. It returns null
+                    // only if the file is gone.
+                    PDSGeoLabelSimple pDSGeoLabelSimple = ReadLabel(text);
+                    if (pDSGeoLabelSimple == null)
+                    {
+                        throw new Exception("PDS Image Processing library does not currently support images without complete label information.");
+                    }
+                    // A label without a band count is treated as a single-band image.
+                    int num = 1;
+                    if (pDSGeoLabelSimple.IMAGE_BANDS_INT.HasValue)
+                    {
+                        num = pDSGeoLabelSimple.IMAGE_BANDS_INT.Value;
+                    }
+                    // The sample type comes from the label's bit depth and sample type strings
+                    // together. It picks the byte order as well as the numeric width.
+                    GenericImage.DataTypes imageInSampleTypeFromString = GenericImage.GetImageInSampleTypeFromString(pDSGeoLabelSimple.IMAGE_SAMPLE_BITS, pDSGeoLabelSimple.IMAGE_SAMPLE_TYPE);
+                    if (num == 1)
+                    {
+                        switch (imageInSampleTypeFromString)
+                        {
+                            case GenericImage.DataTypes.BYTE:
+                                result = new PdsRaw1BandImgByte(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.UINT16:
+                                result = new PdsRaw1BandImgUInt16(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.UINT16LSB:
+                                result = new PdsRaw1BandImgUInt16LSB(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.INT16:
+                                result = new PdsRaw1BandImgInt16(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.INT16LSB:
+                                result = new PdsRaw1BandImgInt16LSB(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.UINT32:
+                                result = new PdsRaw1BandImgUInt32(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.UINT32LSB:
+                                result = new PdsRaw1BandImgUInt32LSB(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.INT32:
+                                result = new PdsRaw1BandImgInt32(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.INT32LSB:
+                                result = new PdsRaw1BandImgInt32LSB(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.INT64:
+                                result = new PdsRaw1BandImgInt64(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.INT64LSB:
+                                result = new PdsRaw1BandImgInt64LSB(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.UINT64:
+                                result = new PdsRaw1BandImgUInt64(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.UINT64LSB:
+                                result = new PdsRaw1BandImgUInt64LSB(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.FLOAT:
+                                result = new PdsRaw1BandImgFloat(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.FLOATPC:
+                                result = new PdsRaw1BandImgFloatPc(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.DOUBLE:
+                                result = new PdsRaw1BandImgDouble(pDSGeoLabelSimple);
+                                break;
+                            case GenericImage.DataTypes.DOUBLEPC:
+                                result = new PdsRaw1BandImgDoublePc(pDSGeoLabelSimple);
+                                break;
+                            default:
+                                throw new Exception("*** This is not the right format of images supported by Genric image. Please check!");
+                        }
+                    }
+                    else
+                    {
+                        // Band rules: 2 bands are rejected, 3 and 4 bands share the 4-band class,
+                        // and more than 4 use the N-band class. A zero or negative count creates
+                        // nothing and ends in the exception below.
+                        if (num == 2)
+                        {
+                            throw new Exception("PDS Image Processing library does not currently support images with 2-bands. Please try another data!");
+                        }
+                        if (num == 3 || num == 4)
+                        {
+                            result = new PdsRaw4BandImg(pDSGeoLabelSimple);
+                        }
+                        else
+                        {
+                            if (num > 4)
+                            {
+                                result = new PdsRawNBandImg(pDSGeoLabelSimple);
+                            }
+                        }
+                    }
+
+                    // This is reached with a null result only for band counts below 1.
+                    if (result == null)
+                    {
+                        string text2 = Path.GetFileNameWithoutExtension(text);
+                        throw new Exception("*** Genric image of " + text2 + " is not created successfully! Please check!");
+                    }
+                }
+                else
+                {
+                    if (text.Contains(".img") || text.Contains(".xml"))
+                    {
+                        PDSGeoLabel4Simple pDSGeoLabel4Simple = ReadPDS4Label(text);
+                        if (pDSGeoLabel4Simple == null)
+                        {
+                            throw new Exception("PDS Image Processing library does not currently support images without complete label information.");
+                        }
+                        // This follows the same band and sample-type rules as the PDS3 branch
+                        // above.
+                        int num2 = 1;
+                        if (pDSGeoLabel4Simple.IMAGE_BANDS_INT.HasValue)
+                        {
+                            num2 = pDSGeoLabel4Simple.IMAGE_BANDS_INT.Value;
+                        }
+                        GenericImage.DataTypes imageInSampleTypeFromString2 = GenericImage.GetImageInSampleTypeFromString(pDSGeoLabel4Simple.IMAGE_SAMPLE_BITS, pDSGeoLabel4Simple.IMAGE_SAMPLE_TYPE);
+                        if (num2 == 1)
+                        {
+                            switch (imageInSampleTypeFromString2)
+                            {
+                                case GenericImage.DataTypes.BYTE:
+                                    result = new PdsRaw1BandImgByte(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.UINT16:
+                                    result = new PdsRaw1BandImgUInt16(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.UINT16LSB:
+                                    result = new PdsRaw1BandImgUInt16LSB(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.INT16:
+                                    result = new PdsRaw1BandImgInt16(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.INT16LSB:
+                                    result = new PdsRaw1BandImgInt16LSB(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.UINT32:
+                                    result = new PdsRaw1BandImgUInt32(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.UINT32LSB:
+                                    result = new PdsRaw1BandImgUInt32LSB(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.INT32:
+                                    result = new PdsRaw1BandImgInt32(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.INT32LSB:
+                                    result = new PdsRaw1BandImgInt32LSB(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.INT64:
+                                    result = new PdsRaw1BandImgInt64(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.INT64LSB:
+                                    result = new PdsRaw1BandImgInt64LSB(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.UINT64:
+                                    result = new PdsRaw1BandImgInt64(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.UINT64LSB:
+                                    result = new PdsRaw1BandImgInt64LSB(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.FLOAT:
+                                    result = new PdsRaw1BandImgFloat(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.FLOATPC:
+                                    result = new PdsRaw1BandImgFloatPc(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.DOUBLE:
+                                    result = new PdsRaw1BandImgDouble(pDSGeoLabel4Simple);
+                                    break;
+                                case GenericImage.DataTypes.DOUBLEPC:
+                                    result = new PdsRaw1BandImgDoublePc(pDSGeoLabel4Simple);
+                                    break;
+                                default:
+                                    throw new Exception("*** This is not the right format of images supported by Genric image. Please check!");
+                            }
+                        }
+                        else
+                        {
+                            if (num2 == 2)
+                            {
+                                throw new Exception("PDS Image Processing library does not currently support images with 2-bands. Please try another data!");
+                            }
+                            if (num2 == 3 || num2 == 4)
+                            {
+                                result = new PdsRaw4BandImg(pDSGeoLabel4Simple);
+                            }
+                            else
+                            {
+                                if (num2 > 4)
+                                {
+                                    result = new PdsRawNBandImg(pDSGeoLabel4Simple);
+                                }
+                            }
+                        }
+
+                        if (result == null)
+                        {
+                            string text3 = Path.GetFileNameWithoutExtension(text);
+                            throw new Exception("*** Genric image of " + text3 + " is not created successfully! Please check!");
+                        }
+                    }
+                    else
+                    {
+                        throw new Exception("The type of image is out of the capability of IP library. Please check! " + Path.GetExtension(text));
+                    }
+                }
+            }
+            return result;
+        }
+        // A missing file throws here rather than returning null.
+        throw new Exception("The file doesn't exist. Please check! " + fileWithFullPath);
+    }
+
+    // Summary:
+    //     Gets an GenericImage object based on the input image processing options.
+    //     Notes: only support the raw data for processing, which means this is a 1band
+    //     or 3band images with row, column dimension datasets.
+    //     Return: An image object that is data object for image processing options.
+    public static GenericImage GetImage(ImageProcessingOption myImgProPars)
+    {
+        // Builds an image from in-memory data. One band is chosen by data type, and BITMAP gives a
+        // PdsBitmap. Three bands accept only BITMAP, and any other 3-band type returns null. All
+        // other band counts throw.
+        GenericImage genericImage = null;
+        ImageProcessingOption.ProcessDataTypes imgDataType = myImgProPars.ImgDataType;
+        if (myImgProPars.NumBands == 1)
+        {
+            switch (imgDataType)
+            {
+                case ImageProcessingOption.ProcessDataTypes.BYTE:
+                    genericImage = new PdsRaw1BandImgByte(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.UInt16:
+                    genericImage = new PdsRaw1BandImgUInt16(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.Int16:
+                    genericImage = new PdsRaw1BandImgInt16(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.UInt32:
+                    genericImage = new PdsRaw1BandImgUInt32(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.Int32:
+                    genericImage = new PdsRaw1BandImgInt32(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.FLOAT:
+                    genericImage = new PdsRaw1BandImgFloat(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.FLOATPC:
+                    genericImage = new PdsRaw1BandImgFloatPc(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.DOUBLE:
+                    genericImage = new PdsRaw1BandImgDouble(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.DOUBLEPC:
+                    genericImage = new PdsRaw1BandImgDoublePc(myImgProPars);
+                    break;
+                case ImageProcessingOption.ProcessDataTypes.BITMAP:
+                    genericImage = new PdsBitmap(myImgProPars.InBitmap);
+                    break;
+                default:
+                    throw new Exception("*** This is not the right format of Data Array supported by Genric image. Please check!");
+            }
+            return genericImage;
+        }
+        if (myImgProPars.NumBands == 3)
+        {
+            if (imgDataType == ImageProcessingOption.ProcessDataTypes.BITMAP)
+            {
+                return new PdsBitmap(myImgProPars.InBitmap);
+            }
+        }
+        else
+        {
+            throw new Exception("*** Genric image is not created successfully! This application only deals with 1D data. Please check the data dimension!");
+        }
+        return genericImage;
+    }
+
+    // Summary:
+    //     Gets a simple PDS label infomation object while creating the PDS image object.
+    private static PDSGeoLabelSimple ReadLabel(string labelFullPath)
+    {
+        PDSGeoReporter reporterer = new PDSGeoReporter();
+        if (File.Exists(labelFullPath))
+        {
+            PDSGeoLabelSimple pDSGeoLabelSimple = new PDSGeoLabelSimple(labelFullPath, reporterer);
+            // If the file read is not a PDS3 label and a sibling .lbl exists for an .img path,
+            // that detached label is parsed instead. Replace swaps every ".img" in the path,
+            // including any in directory names.
+            if (pDSGeoLabelSimple.PDS_VERSION_ID != "PDS3" && labelFullPath.Contains(".img") && File.Exists(labelFullPath.Replace(".img", ".lbl")))
+            {
+                labelFullPath = labelFullPath.Replace(".img", ".lbl");
+                pDSGeoLabelSimple = new PDSGeoLabelSimple(labelFullPath, reporterer);
+            }
+            // Both image dimensions are required. Sample format is rejected only when the bit
+            // count and the type are both absent, so one of the two is enough.
+            if (!pDSGeoLabelSimple.IMAGE_LINE_SAMPLES_INT.HasValue)
+            {
+                throw new Exception("PDS Image Processing library does not currently support Images with unknown column size.");
+            }
+            if (!pDSGeoLabelSimple.IMAGE_LINES_INT.HasValue)
+            {
+                throw new Exception("PDS Image Processing library does not currently support Images with unknown row size.");
+            }
+            if (pDSGeoLabelSimple.IMAGE_SAMPLE_BITS == null && pDSGeoLabelSimple.IMAGE_SAMPLE_TYPE == null)
+            {
+                throw new Exception("PDS Image Processing library does not currently support process of images without definition of IMAGE_SAMPLE_BITS and IMAGE_SAMPLE_TYPE");
+            }
+            return pDSGeoLabelSimple;
+        }
+        // A null here lets the caller report the missing label as unsupported.
+        return null;
+    }
+
+    // Summary:
+    //     Gets a simple PDS4 label infomation object while creating the PDS image object.
+    private static PDSGeoLabel4Simple ReadPDS4Label(string labelFullPath)
+    {
+        PDSGeoReporter reporterer = new PDSGeoReporter();
+        if (File.Exists(labelFullPath))
+        {
+            // The empty second argument is passed on unchanged to the PDS4 label reader.
+            PDSGeoLabel4Simple pDSGeoLabel4Simple = new PDSGeoLabel4Simple(labelFullPath, "", reporterer);
+            // This mirrors the PDS3 check. For an .img path with a sibling .xml, the XML label is
+            // parsed instead.
+            if (pDSGeoLabel4Simple.PDS_VERSION_ID != "PDS3" && labelFullPath.Contains(".img") && File.Exists(labelFullPath.Replace(".img", ".xml")))
+            {
+                labelFullPath = labelFullPath.Replace(".img", ".xml");
+                pDSGeoLabel4Simple = new PDSGeoLabel4Simple(labelFullPath, "", reporterer);
+            }
+            if (!pDSGeoLabel4Simple.IMAGE_LINE_SAMPLES_INT.HasValue)
+            {
+                throw new Exception("PDS Image Processing library does not currently support Images with unknown column size.");
+            }
+            if (!pDSGeoLabel4Simple.IMAGE_LINES_INT.HasValue)
+            {
+                throw new Exception("PDS Image Processing library does not currently support Images with unknown row size.");
+            }
+            // As in ReadLabel, only the absence of both sample fields is rejected.
+            if (pDSGeoLabel4Simple.IMAGE_SAMPLE_BITS == null && pDSGeoLabel4Simple.IMAGE_SAMPLE_TYPE == null)
+            {
+                throw new Exception("PDS Image Processing library does not currently support process of images without definition of IMAGE_SAMPLE_BITS and IMAGE_SAMPLE_TYPE");
+            }
+            return pDSGeoLabel4Simple;
+        }
+        return null;
+    }
+
+    // Summary:
+    //     Gets a possible label name object while input a could-be label name. If the input
+    //     name contains .img, it is replaced with the corresponding .lbl label name. If that
+    //     file does not exist, .lbl in the input name is replaced with .img instead.
+    private static string GetLabelName(string strInLabelFullPath)
+    {
+        // For a path without ".img" this stays empty. File.Exists("") is false, so the fallback
+        // below runs. For example, "a.lbl" becomes "a.img", and "a.img" becomes "a.lbl" when that
+        // file exists. Otherwise it stays "a.img".
+        string result = "";
+        if (strInLabelFullPath.Contains(".img"))
+        {
+            result = strInLabelFullPath.Replace(".img", ".lbl");
+        }
+        _ = new PDSGeoReporter();
+        if (!File.Exists(result))
+        {
+            result = strInLabelFullPath.Replace(".lbl", ".img");
+        }
+        return result;
+    }
+}
