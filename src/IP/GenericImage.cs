@@ -2721,8 +2721,7 @@ namespace ip
           // order of precedence is important that start of the word is seen first!
           else if (strInSampleType == "UNSIGNEDBYTE") //mslice!
             typeResult = GenericImage.DataTypes.BYTE;
-          else if ((strInDataBytes == "16") && (strInSampleType == "MSB_UNSIGNED_INTEGER" ||
-                   strInSampleType == "LSB_INTEGER")) // 16-bit unsigned integer
+          else if ((strInDataBytes == "16") && strInSampleType == "MSB_UNSIGNED_INTEGER") // 16-bit unsigned integer
             typeResult = GenericImage.DataTypes.UINT16;
           else if ((strInDataBytes == "16") && // 16-bit signed integer
                   strInSampleType == "MSB_INTEGER")

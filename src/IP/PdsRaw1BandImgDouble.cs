@@ -594,7 +594,7 @@ namespace ip
 
             byte[] output;
             double[] mmax = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
-            if (myImageProcOption.ImgProcessReporterType == (int)ControlForProcessReporter.ReporterTypes.CONSOLE)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " + mmax[0].ToString() +
                               "." );
@@ -723,7 +723,7 @@ namespace ip
                 }
                 else
                 {
-                    if (myImageProcOption.ImgProcessReporterType == (int)ControlForProcessReporter.ReporterTypes.CONSOLE)
+                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number."); 
                 }
             }

@@ -528,7 +528,7 @@ namespace ip
                 }
                 else
                 {
-                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ImgProcessReporterTypes.PROCESS_INFORMATION)
+                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
                 }
             }
@@ -547,7 +547,7 @@ namespace ip
 
             //1. find min&max by percentage       
             double[] foundMinMax = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
-            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ImgProcessReporterTypes.PROCESS_INFORMATION)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " + foundMinMax[0].ToString() + ".");
                 Console.WriteLine("******************************** and maximum gray value of " + foundMinMax[1].ToString() + ".");

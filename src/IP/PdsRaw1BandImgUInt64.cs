@@ -372,10 +372,12 @@ namespace ip
 			for (int i = 0; i < nSamples; i++)
 			{
 				int j = i*8;
+				// Big endian MSB to LSB
 				for (int k = 0; k < 8; k++)
-					subarray[k] = data[j+k];
+					subarray[k] = data[j+8-1-k];
 
-				// BitConverter reads in the machine's byte order.
+				// BitConverter reads in the machine's byte order, so the reversed group gives
+				// the big-endian file value on a little-endian host.
 				rawData[i] = BitConverter.ToUInt64(subarray, 0);
 			}
 			ObjConvertedRawImg = rawData;
@@ -636,7 +638,7 @@ namespace ip
 
 			double[] resultsMinMax = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
 
-			if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ReporterType.CONSOLE)
+			if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
 			{
 				// The range is reported before mapping so console users can see which bounds the
 				// percentages produced.
@@ -784,7 +786,7 @@ namespace ip
 				}
 				else
 				{
-					if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ReporterType.CONSOLE)
+					if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
 					{
 						Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
 					}

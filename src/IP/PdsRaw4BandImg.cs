@@ -558,14 +558,14 @@ namespace ip
             else
             {
                 // A label without a band count is treated as one band, which this class then
-                // rejects, since only 3 or 4 bands are accepted.
+                // rejects, since only 3 or more bands are accepted.
                 if (inLabel.IMAGE_BANDS_INT.HasValue)       // if == 1, means one band image; otherwise is more to be `3, 4, ....
                     _objBands = (int)inLabel.IMAGE_BANDS_INT;
                 else                                        // PGM, .tiff image might be 1 band; image to lbl record might not be existed
                     _objBands = 1;                          
 
-                // A 4-band label is accepted, yet only three bands are ever read and combined.
-                if (_objBands == 3 || _objBands == 4)
+                // A label of 4 or more bands is accepted, yet only three bands are ever read and combined.
+                if (_objBands >= 3)
                 {
                     ObjSamples = GetImageSamplesFromPdsGeoLabel(inLabel);
                     ObjLines = GetImageLinesFromPdsGeoLabel(inLabel);
@@ -586,7 +586,7 @@ namespace ip
                     ObjInstrumentId = inLabel.INSTRUMENT_HOST_ID;
                 }
                 else
-                    throw new Exception("PDS Image Processing library- PdsRaw4BandImg class does not support bands other then 3 or 4. Please check if the number of bands is correct!");
+                    throw new Exception("PDS Image Processing library- PdsRaw4BandImg class does not support fewer than 3 bands. Please check if the number of bands is correct!");
             }
         }
 
@@ -603,7 +603,7 @@ namespace ip
                 else   // PGM image does not have IMAGE_BANDS element
                     _objBands = 1;
 
-                if (_objBands == 3 || _objBands == 4)
+                if (_objBands >= 3)
                 {
                     ObjSamples = GetImageSamplesFromPds4GeoLabel(inLabel);
                     ObjLines = GetImageLinesFromPds4GeoLabel(inLabel);
@@ -633,7 +633,7 @@ namespace ip
                     ObjInstrumentId = inLabel.INSTRUMENT_HOST_ID;
                 }
                 else
-                    throw new Exception("PDS Image Processing library- PdsRaw4BandImg class does not support bands other then 3 or 4. Please check if the number of bands is correct!");
+                    throw new Exception("PDS Image Processing library- PdsRaw4BandImg class does not support fewer than 3 bands. Please check if the number of bands is correct!");
             }
         }
 
