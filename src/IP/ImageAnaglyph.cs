@@ -254,7 +254,7 @@ namespace ip
             PDSGeoReporterEmail emailReporter = new PDSGeoReporterEmail(myImageProcOption.IpNotificationEmailAddressFrom,
                                                                         "Stretch", "Strech Anaglyph Image",
                                                                         myImageProcOption.BoolIpNotifyByEmail,
-                                                                        myImageProcOption.IpNotificationEmailAddressFrom,
+                                                                        myImageProcOption.IpNotificationEmailAddressTo,
                                                                         myImageProcOption.IpNotificationEmailSmtp);
             // Status is reported by e-mail only when the reporter type is 3; errors always go
             // through the e-mail reporter, which is built with the notify flag.

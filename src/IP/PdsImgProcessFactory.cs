@@ -194,10 +194,10 @@ public class PdsImgProcessFactory
                                     result = new PdsRaw1BandImgInt64LSB(pDSGeoLabel4Simple);
                                     break;
                                 case GenericImage.DataTypes.UINT64:
-                                    result = new PdsRaw1BandImgInt64(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt64(pDSGeoLabel4Simple);
                                     break;
                                 case GenericImage.DataTypes.UINT64LSB:
-                                    result = new PdsRaw1BandImgInt64LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt64LSB(pDSGeoLabel4Simple);
                                     break;
                                 case GenericImage.DataTypes.FLOAT:
                                     result = new PdsRaw1BandImgFloat(pDSGeoLabel4Simple);

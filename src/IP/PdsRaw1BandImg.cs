@@ -306,7 +306,7 @@ namespace ip
         {
             var myEmailer = new PDSGeoReporterEmail(myImageProcOption.IpNotificationEmailAddressFrom, "Strech",
                 "Strech 1-Band Image",
-                myImageProcOption.BoolIpNotifyByEmail, myImageProcOption.IpNotificationEmailAddressFrom,
+                myImageProcOption.BoolIpNotifyByEmail, myImageProcOption.IpNotificationEmailAddressTo,
                 myImageProcOption.IpNotificationEmailSmtp);
             var myReporter = new PDSGeoReporter("Stretch image  ", " ",
                 null,

@@ -388,7 +388,7 @@ namespace ip
                 , "Stretch"
                 , "Strech Multi-Bands Color Image"
                 , myImageProcOption.BoolIpNotifyByEmail
-                , myImageProcOption.IpNotificationEmailAddressFrom
+                , myImageProcOption.IpNotificationEmailAddressTo
                 , myImageProcOption.IpNotificationEmailSmtp
                 );
             var _reporter = new PDSGeoReporter("Stretch image  ", " ", null, null, "", reporterEmail);

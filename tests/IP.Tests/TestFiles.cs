@@ -57,4 +57,43 @@ internal static class TestFiles
         File.WriteAllBytes(Path.Combine(folder, name + ".img"), data);
         return Path.Combine(folder, name + open);
     }
+
+    /// <summary>An array of the given element type holding the values.</summary>
+    public static Array Typed(Type type, params double[] values)
+    {
+        var array = Array.CreateInstance(type, values.Length);
+        for (var i = 0; i < values.Length; i++)
+            array.SetValue(Convert.ChangeType(values[i], type), i);
+        return array;
+    }
+
+    /// <summary>An image array of a PDS4 label; each axis is "Name:elements", in storage order.</summary>
+    public static string Pds4Array(string element, long offset, string dataType, params string[] axes)
+    {
+        var xml = new StringBuilder($"<{element}><offset unit=\"byte\">{offset}</offset><axes>{axes.Length}</axes>" +
+            $"<axis_index_order>Last Index Fastest</axis_index_order><Element_Array><data_type>{dataType}</data_type></Element_Array>");
+        for (var i = 0; i < axes.Length; i++)
+        {
+            var axis = axes[i].Split(':');
+            xml.Append($"<Axis_Array><axis_name>{axis[0]}</axis_name><elements>{axis[1]}</elements><sequence_number>{i + 1}</sequence_number></Axis_Array>");
+        }
+        return xml.Append($"</{element}>").ToString();
+    }
+
+    /// <summary>Writes a PDS4 .xml label with the given image arrays and its .img data file; returns the label's path.</summary>
+    public static string WritePds4(string folder, string name, byte[] data, string arrays, string host = "Test Orbiter")
+    {
+        File.WriteAllBytes(Path.Combine(folder, name + ".img"), data);
+        var path = Path.Combine(folder, name + ".xml");
+        File.WriteAllText(path, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+            "<Product_Observational xmlns=\"http://pds.nasa.gov/pds4/pds/v1\">" +
+            $"<Identification_Area><logical_identifier>urn:nasa:pds:test:data:{name}</logical_identifier></Identification_Area>" +
+            "<Observation_Area><Observing_System>" +
+            "<Observing_System_Component><name>Test Camera</name><type>Instrument</type></Observing_System_Component>" +
+            $"<Observing_System_Component><name>{host}</name><type>Host</type></Observing_System_Component>" +
+            "</Observing_System></Observation_Area>" +
+            $"<File_Area_Observational><File><file_name>{name}.img</file_name></File>{arrays}</File_Area_Observational>" +
+            "</Product_Observational>");
+        return path;
+    }
 }
