@@ -57,6 +57,17 @@ namespace ip
             this.ListRawData = new string[nColumns * nRows];
         }
 
+        /// <summary>
+        /// Takes the size of an image built from an option's array, and its raw list; the array
+        /// must be set first.
+        /// </summary>
+        protected void SetupByOption(ImageProcessingOption myImageProcOption)
+        {
+            this.ObjSamples = myImageProcOption.ImgSmaples;
+            this.ObjLines = myImageProcOption.ImgLines;
+            this.ListRawData = this.GetRawList();
+        }
+
         protected void SetupByPdsGeoLabel(PDSGeoLabelSimple inLabel)
         {
             this.LoadImg = false;

@@ -53,6 +53,7 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
         // The byte array is taken from the options as it is, and LoadImg is set so the image
         // counts as loaded without reading a file.
         _objConvertedRawImg = myImageProcOption.ArrayByte;
+        SetupByOption(myImageProcOption);
         ObjImgPixelType = GenericImage.DataTypes.BYTE;
         LoadImg = true;
     }

@@ -53,6 +53,7 @@ namespace ip
         public PdsRaw1BandImgDouble(ImageProcessingOption myImageProcOption)
         {
             ObjConvertedRawImg = myImageProcOption.ArrayDouble;
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.DOUBLE;
             LoadImg = true;
         }

@@ -69,6 +69,7 @@ namespace ip
         public PdsRaw1BandImgFloat(ImageProcessingOption myImageProcOption)
         {
             ObjConvertedRawImg = myImageProcOption.ArrayFloat;
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.FLOAT;
             LoadImg = true;
         }

@@ -44,6 +44,7 @@ namespace ip
         public PdsRaw1BandImgInt16(ImageProcessingOption myImageProcOption)
         {
             ObjConvertedRawImg = myImageProcOption.ArrayInt16;
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.INT16;
             LoadImg = true;
         }

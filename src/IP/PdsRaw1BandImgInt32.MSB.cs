@@ -50,6 +50,7 @@ namespace ip
         public PdsRaw1BandImgInt32(ImageProcessingOption myImageProcOption)
         {
             ObjConvertedRawImg = myImageProcOption.ArrayInt32;            
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.INT32;
             LoadImg = true;
         }

@@ -35,6 +35,7 @@ namespace ip
         public PdsRaw1BandImgInt64(ImageProcessingOption myImageProcOption)
         {
             ObjConvertedRawImg = myImageProcOption.ArrayInt64;
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.INT64;
             LoadImg = true;
         }

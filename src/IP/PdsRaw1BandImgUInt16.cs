@@ -40,6 +40,7 @@ namespace ip
             // The array is shared with the option object, not copied, so changes made through
             // either one show up in the other.
             ObjConvertedRawImg = myImageProcOption.ArrayUInt16;
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.UINT16;
             LoadImg = true;
         }

@@ -113,6 +113,7 @@ namespace ip
             // The array is taken from the options without copying, so later changes to either side
             // are shared.
             ObjConvertedRawImg = myImageProcOption.ArrayUInt32;
+            SetupByOption(myImageProcOption);
             ObjImgPixelType = GenericImage.DataTypes.UINT32;
             LoadImg = true;
         }

@@ -73,6 +73,7 @@ namespace ip
 			// The option's array reference is kept as the pixel store; later stretches read it
 			// directly and never reload from file.
 			ObjConvertedRawImg = myImageProcOption.ArrayUInt64;
+			SetupByOption(myImageProcOption);
 			ObjImgPixelType = GenericImage.DataTypes.UINT64;
 			LoadImg = true;
 		}
