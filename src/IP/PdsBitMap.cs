@@ -169,9 +169,9 @@ namespace ip
         }
 
         /// <summary>
-        /// Splits an interleaved bitmap into three row-major planes of width × height bytes. It
-        /// reads _objBands (3) bytes per pixel, so it assumes a 3-byte-per-pixel layout such as
-        /// 24bpp RGB.
+        /// Splits an interleaved bitmap into three row-major planes of width × height bytes. The
+        /// bits are locked as 24bpp RGB whatever the bitmap's own format, so each pixel is the
+        /// _objBands (3) bytes read below.
         /// </summary>
         private unsafe void GetRgbofBitmap(Bitmap inBitmap)
         {
@@ -179,7 +179,7 @@ namespace ip
             _objBitmapR = new byte[num];
             _objBitmapG = new byte[num];
             _objBitmapB = new byte[num];
-            BitmapData bitmapData = inBitmap.LockBits(new Rectangle(0, 0, inBitmap.Width, inBitmap.Height), ImageLockMode.ReadWrite, inBitmap.PixelFormat);
+            BitmapData bitmapData = inBitmap.LockBits(new Rectangle(0, 0, inBitmap.Width, inBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             byte* ptr = (byte*)(void*)bitmapData.Scan0;
             int num2 = 0;
             for (int i = 0; i < bitmapData.Height; i++)
