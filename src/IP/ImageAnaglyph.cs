@@ -23,7 +23,7 @@ namespace ip
         private PdsRaw1BandImg _rawImgLeft;
         private PdsRaw1BandImg _rawImgRight;
         /// <summary>
-        /// Horizontal shift between the two views; only the label-path constructor sets it.
+        /// Horizontal shift between the two views; the label-path and image-pair constructors set it.
         /// </summary>
         private int _leftImageOffset = 0;
 
@@ -56,6 +56,10 @@ namespace ip
         public ImageAnaglyph(PDSGeoLabelSimple inLabel)
         {
             SetupByPdsGeoLabel(inLabel);
+            // Both views share the label's size and pixel type; ReadImg fills them from bands 1
+            // and 2.
+            _rawImgLeft = CreateView(ObjImgPixelType, ObjSamples, ObjLines, ObjImageFullPath);
+            _rawImgRight = (PdsRaw1BandImg)_rawImgLeft.DeepClone();
         }
 
         /// <summary>
@@ -73,6 +77,9 @@ namespace ip
             _objBands = 3;
             this.ObjImageFullPath = imageLeft.ImageFullPath;
             _objImgInterleaveType = ImageInterleaveTypes.BSQ;
+            _leftImageOffset = inPixelOffset;
+            // The views are copies of loaded images, so Process never reads a file for them.
+            LoadImg = true;
         }
 
         /// <summary>
@@ -86,62 +93,13 @@ namespace ip
             DataTypes pixelType = imageR.ImgPixelType;
             _rawImgRight = (PdsRaw1BandImg)imageR.DeepClone();
 
-            // A pixel type with no case here, such as OTHER, leaves _rawImgLeft null, and later
-            // stretch, crop or min/max calls will then throw.
-            switch (pixelType)
-            {
-                case DataTypes.BYTE:
-                    _rawImgLeft = new PdsRaw1BandImgByte(col, row, inLabelPath1);
-                    break;
-                case DataTypes.UINT16:
-                    _rawImgLeft = new PdsRaw1BandImgUInt16(col, row, inLabelPath1);
-                    break;
-                case DataTypes.UINT16LSB:
-                    _rawImgLeft = new PdsRaw1BandImgUInt16LSB(col, row, inLabelPath1);
-                    break;
-                case DataTypes.INT16:
-                    _rawImgLeft = new PdsRaw1BandImgInt16(col, row, inLabelPath1);
-                    break;
-                case DataTypes.INT16LSB:
-                    _rawImgLeft = new PdsRaw1BandImgInt16LSB(col, row, inLabelPath1);
-                    break;
-                case DataTypes.UINT32:
-                    _rawImgLeft = new PdsRaw1BandImgUInt32(col, row, inLabelPath1);
-                    break;
-                case DataTypes.UINT32LSB:
-                    _rawImgLeft = new PdsRaw1BandImgUInt32LSB(col, row, inLabelPath1);
-                    break;
-                case DataTypes.INT32:
-                    _rawImgLeft = new PdsRaw1BandImgInt32(col, row, inLabelPath1);
-                    break;
-                case DataTypes.INT32LSB:
-                    _rawImgLeft = new PdsRaw1BandImgInt32LSB(col, row, inLabelPath1);
-                    break;
-                case DataTypes.INT64:
-                    _rawImgLeft = new PdsRaw1BandImgInt64(col, row, inLabelPath1);
-                    break;
-                case DataTypes.INT64LSB:
-                    _rawImgLeft = new PdsRaw1BandImgInt64LSB(col, row, inLabelPath1);
-                    break;
-                case DataTypes.UINT64:
-                    _rawImgLeft = new PdsRaw1BandImgUInt64(col, row, inLabelPath1);
-                    break;
-                case DataTypes.UINT64LSB:
-                    _rawImgLeft = new PdsRaw1BandImgUInt64LSB(col, row, inLabelPath1);
-                    break;
-                case DataTypes.FLOAT:
-                    _rawImgLeft = new PdsRaw1BandImgFloat(col, row, inLabelPath1);
-                    break;
-                case DataTypes.FLOATPC:
-                    _rawImgLeft = new PdsRaw1BandImgFloatPc(col, row, inLabelPath1);
-                    break;
-                case DataTypes.DOUBLE:
-                    _rawImgLeft = new PdsRaw1BandImgDouble(col, row, inLabelPath1);
-                    break;
-                case DataTypes.DOUBLEPC:
-                    _rawImgLeft = new PdsRaw1BandImgDoublePc(col, row, inLabelPath1);
-                    break;
-            }
+            _rawImgLeft = CreateView(pixelType, col, row, inLabelPath1);
+            // The left view is read from its own file now, so Process never reads it as a 3-band
+            // file.
+            _rawImgLeft.ReadImg();
+            this.ObjImageFullPath = inLabelPath1;
+            ObjImgPixelType = pixelType;
+            LoadImg = true;
 
             ObjSamples = col - inPixelOffset;
             ObjLines = row;
@@ -263,8 +221,8 @@ namespace ip
             {
                 byte[] bandL = _rawImgLeft.ImageStrech1Band(ObjSamples, ObjLines, myImageProcOption);
                 byte[] bandR = _rawImgRight.ImageStrech1Band(ObjSamples, ObjLines, myImageProcOption);                
-                // This overload takes no offset argument, unlike the call in CombineImage.
-                ObjProcessedBmp = GetResultsToBitmap(bandL, bandR, bandR, ObjSamples, ObjLines);
+                // The views are wider than the anaglyph by the offset, as in CombineImage.
+                ObjProcessedBmp = GetResultsToBitmap(bandL, bandR, bandR, ObjSamples, ObjLines, _leftImageOffset);
 
                 if (ObjProcessedBmp != null)
                 {
@@ -348,6 +306,55 @@ namespace ip
             }
             else
                 throw new Exception("PDS Image Processing library does not currently support images without label information.");
+        }
+
+
+        /// <summary>
+        /// Creates an empty view of the given pixel type and size, read later from the file at the
+        /// given path.
+        /// </summary>
+        private static PdsRaw1BandImg CreateView(DataTypes pixelType, int col, int row, string inLabelPath1)
+        {
+            // A pixel type with no case here, such as OTHER, gives no view, and later stretch,
+            // crop or min/max calls will then throw.
+            switch (pixelType)
+            {
+                case DataTypes.BYTE:
+                    return new PdsRaw1BandImgByte(col, row, inLabelPath1);
+                case DataTypes.UINT16:
+                    return new PdsRaw1BandImgUInt16(col, row, inLabelPath1);
+                case DataTypes.UINT16LSB:
+                    return new PdsRaw1BandImgUInt16LSB(col, row, inLabelPath1);
+                case DataTypes.INT16:
+                    return new PdsRaw1BandImgInt16(col, row, inLabelPath1);
+                case DataTypes.INT16LSB:
+                    return new PdsRaw1BandImgInt16LSB(col, row, inLabelPath1);
+                case DataTypes.UINT32:
+                    return new PdsRaw1BandImgUInt32(col, row, inLabelPath1);
+                case DataTypes.UINT32LSB:
+                    return new PdsRaw1BandImgUInt32LSB(col, row, inLabelPath1);
+                case DataTypes.INT32:
+                    return new PdsRaw1BandImgInt32(col, row, inLabelPath1);
+                case DataTypes.INT32LSB:
+                    return new PdsRaw1BandImgInt32LSB(col, row, inLabelPath1);
+                case DataTypes.INT64:
+                    return new PdsRaw1BandImgInt64(col, row, inLabelPath1);
+                case DataTypes.INT64LSB:
+                    return new PdsRaw1BandImgInt64LSB(col, row, inLabelPath1);
+                case DataTypes.UINT64:
+                    return new PdsRaw1BandImgUInt64(col, row, inLabelPath1);
+                case DataTypes.UINT64LSB:
+                    return new PdsRaw1BandImgUInt64LSB(col, row, inLabelPath1);
+                case DataTypes.FLOAT:
+                    return new PdsRaw1BandImgFloat(col, row, inLabelPath1);
+                case DataTypes.FLOATPC:
+                    return new PdsRaw1BandImgFloatPc(col, row, inLabelPath1);
+                case DataTypes.DOUBLE:
+                    return new PdsRaw1BandImgDouble(col, row, inLabelPath1);
+                case DataTypes.DOUBLEPC:
+                    return new PdsRaw1BandImgDoublePc(col, row, inLabelPath1);
+            }
+            return null;
         }
 
         /// <summary>

@@ -44,7 +44,8 @@ namespace ip
         /// </summary>
         public PdsRaw4BandImg(GenericImage imageB1, GenericImage imageB2, GenericImage imageB3) 
         {
-            LoadImg = false;
+            // The bands are copies of loaded images, so Process never reads a file for them.
+            LoadImg = true;
 
             if (imageB1.Samples == imageB2.Samples && imageB1.Samples == imageB3.Samples)
                 ObjSamples = imageB1.Samples;
@@ -180,6 +181,11 @@ namespace ip
 
                 if (!SetupSingleBand(imagePixelType2, nColumns2, nRows2, inLabelPath1))
                     throw new Exception("PDS Image Processing library failed in the constuctor of Red chaneel data for the 4-bands RGB-alpha image. Please check!");
+                ObjSamples = nColumns2;
+                ObjLines = nRows2;
+                ObjImgPixelType = imagePixelType2;
+                // Band 1 is read from its own file now, so Process keeps the copied bands 2 and 3.
+                LoadImg = _rawImgB1.ReadImg();
             }
             else
                 throw new Exception("PDS Image Processing library can not process the image because the blue channel and green chanel are not existed. Please check!");
