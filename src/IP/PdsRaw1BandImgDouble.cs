@@ -186,7 +186,7 @@ namespace ip
                     }
                     else
                     {
-                        myImageProcOptionL.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        myImageProcOptionL.ImgStretchType = myImageProcOption.ImgStretchType;
 
                         results = DataToByteLinearPercent(inputData, myImageProcOption.ImgDropLowPercent,
                                                           myImageProcOption.ImgDropHighPercent, 0, 255, myImageProcOptionL);

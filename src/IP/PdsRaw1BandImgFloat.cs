@@ -222,7 +222,7 @@ namespace ip
                     }
                     else
                     {
-                        newOptions.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        newOptions.ImgStretchType = myImageProcOption.ImgStretchType;
                         cropResults = DataToByteLinearPercent(inputCropImg, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 0.0, 255.0, newOptions);
                     }
 

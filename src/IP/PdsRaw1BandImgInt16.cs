@@ -193,7 +193,7 @@ namespace ip
                     }
                     else
                     {
-                        tempBitmapOption.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        tempBitmapOption.ImgStretchType = myImageProcOption.ImgStretchType;
                         results = DataToByteLinearPercent(input, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 
                                                          0.0, 255.0, tempBitmapOption);
                     }

@@ -152,7 +152,7 @@ namespace ip
                     }
                     else
                     {
-                        myImageProcOption2.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        myImageProcOption2.ImgStretchType = myImageProcOption.ImgStretchType;
                         rGredPixels = DataToByteLinearPercent(pData, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 0, 255, myImageProcOption2);
                     }
                     

@@ -149,7 +149,7 @@ namespace ip
                     }
                     else
                     {
-                        myImageProcOptionReset.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        myImageProcOptionReset.ImgStretchType = myImageProcOption.ImgStretchType;
                         output = DataToByteLinearPercent(data, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 0f, 255, myImageProcOptionReset);
                     }
 

@@ -190,7 +190,7 @@ namespace ip
                     }
                     else
                     {
-                        cropBoxImgProcOption.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        cropBoxImgProcOption.ImgStretchType = myImageProcOption.ImgStretchType;
                         cropBoxOutResults = DataToByteLinearPercent(croppedImg, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 0, 255, cropBoxImgProcOption);
                     }
 

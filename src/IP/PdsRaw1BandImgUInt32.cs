@@ -299,7 +299,7 @@ namespace ip
                     }
                     else
                     {
-                        newPars.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+                        newPars.ImgStretchType = myImageProcOption.ImgStretchType;
                         imgResults = DataToByteLinearPercent(iValues, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 0, 255, newPars);
                     }
 

@@ -219,7 +219,7 @@ namespace ip
 					}
 					else
 					{
-						ip.QuickSetParOfStretch(myImageProcOption.ImgStretchType);
+						ip.ImgStretchType = myImageProcOption.ImgStretchType;
 						grayScaleResults = DataToByteLinearPercent(processInputData, myImageProcOption.ImgDropLowPercent, myImageProcOption.ImgDropHighPercent, 0.0, 255.0, ip);
 					}
 					// The bitmap uses the crop box size, so the processed list must hold exactly
