@@ -136,9 +136,9 @@ namespace ip
             foreach (string value in input)
             {
                 double valueConverted = Convert.ToDouble(value);
-                // A double subtraction gives Infinity instead of throwing, so the clamps below
-                // bring infinite results back to the finite range.
-                var iResult = double.MaxValue - valueConverted;
+                // Mirrors each value within the double range: MaxValue + MinValue is 0, so 10
+                // becomes -10. The clamps below bring infinite results back to the finite range.
+                var iResult = double.MaxValue + double.MinValue - valueConverted;
 
                 if (iResult > double.MaxValue)
                     iResult = double.MaxValue;
@@ -149,7 +149,8 @@ namespace ip
                 iIndex++;
             }
 
-
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = output;
             return output; 
         }
 

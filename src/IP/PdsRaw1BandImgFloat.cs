@@ -169,10 +169,10 @@ namespace ip
             foreach (string sin in input)
             {
                 float inValue = Convert.ToSingle(sin);
-                // Mirrors each value about float.MaxValue, e.g. 0 becomes float.MaxValue and 1000
-                // stays near float.MaxValue. Results are written with the invariant culture so
-                // they parse back the same way.
-                float newValue = float.MaxValue - inValue;
+                // Mirrors each value within the float range: MaxValue + MinValue is 0, so 1000
+                // becomes -1000. Results are written with the invariant culture so they parse
+                // back the same way.
+                float newValue = float.MaxValue + float.MinValue - inValue;
 
                 if (newValue > float.MaxValue)
                     newValue = float.MaxValue;
@@ -183,6 +183,8 @@ namespace ip
                 i++;
             }
 
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = inverted;
             return inverted;
         }
 

@@ -135,9 +135,9 @@ namespace ip
             foreach (string str in input)
             {
                 short strV = Convert.ToInt16(str);
-                // The inverted value is short.MaxValue minus the input: 100 becomes 32667 and 0
-                // becomes 32767.
-                short result = (short)(short.MaxValue - strV);// in case of some data somewhere like to negative <-1000
+                // Mirrors the input within the short range, MaxValue + MinValue - v: 100 becomes
+                // -101 and -100 becomes 99, so no value wraps.
+                short result = (short)(short.MaxValue + short.MinValue - strV);
                 if (result > short.MaxValue)
                 {
                     result = short.MaxValue;
@@ -152,6 +152,8 @@ namespace ip
                 output[i] = result.ToString(CultureInfo.InvariantCulture);
                 i++;
             }
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = output;
             return output;
         }
 

@@ -100,9 +100,8 @@ namespace ip
 
         public override string[] ImageInvert1Band(string[] input)
         {
-            // Each value becomes Int32.MaxValue minus itself, so 0 becomes 2147483647 and
-            // 2147483647 becomes 0. A negative input overflows and wraps in unchecked arithmetic,
-            // so -1 gives Int32.MinValue.
+            // Each value is mirrored within the Int32 range, MaxValue + MinValue - v, so 0 becomes
+            // -1 and -1 becomes 0; Int32.MinValue becomes Int32.MaxValue, and nothing wraps.
             if (input.Length == 0) throw new Exception("The input has no data to be inverted.");
 
             string[] results = new string[input.Length];
@@ -112,7 +111,7 @@ namespace ip
                 // Convert.ToInt32 uses the current culture and throws on text that is not an
                 // integer or is outside the Int32 range.
                 Int32 value = System.Convert.ToInt32(v);
-                Int32 tValue = Int32.MaxValue - value;
+                Int32 tValue = Int32.MaxValue + Int32.MinValue - value;
                 // An int can never lie outside its own range, so these bounds checks never change
                 // tValue.
                 if (tValue > Int32.MaxValue) tValue = Int32.MaxValue;
@@ -121,6 +120,8 @@ namespace ip
                 results[index] = tValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 index++;
             }
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = results;
             return results;
         }   
 

@@ -105,17 +105,21 @@ namespace ip
             int i = 0;
             foreach (string s in input)
             {
-                int value = Convert.ToInt32(s);
-                int outputV = Int32.MaxValue - value;
-                if (outputV > Int32.MaxValue)
-                    outputV = Int32.MaxValue;
-                else if (outputV < Int32.MinValue)
-                    outputV = Int32.MinValue;
+                // Mirrors the value within the Int64 range, MaxValue + MinValue - v, so nothing
+                // overflows.
+                long value = Convert.ToInt64(s);
+                long outputV = Int64.MaxValue + Int64.MinValue - value;
+                if (outputV > Int64.MaxValue)
+                    outputV = Int64.MaxValue;
+                else if (outputV < Int64.MinValue)
+                    outputV = Int64.MinValue;
 
                 output[i] = outputV.ToString(CultureInfo.InvariantCulture);
                 ++i;
             }
 
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = output;
             return output;
         }
 

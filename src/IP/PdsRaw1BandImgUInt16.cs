@@ -118,6 +118,8 @@ namespace ip
                 number++;
             }
 
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = resultData;
             return resultData;
         }
 

@@ -258,6 +258,8 @@ namespace ip
                 index++;
             }
 
+            // The inverted values are stored so that GetBitmap's inversion branch can draw them.
+            ListProcessedData = results;
             return results;
         }
 

@@ -179,6 +179,8 @@ namespace ip
 				invertedImage[i] = invert.ToString(System.Globalization.CultureInfo.InvariantCulture);
 				i++;
 			}
+			// The inverted values are stored so that GetBitmap's inversion branch can draw them.
+			ListProcessedData = invertedImage;
 			return invertedImage;
 		}
 
