@@ -292,11 +292,11 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
         {
             for (int ii = 0; ii < results.Length; ii++)
             {
-                // The difference is taken in int and then wrapped to a byte. It is zero only when
-                // the pixel equals the no-data value modulo 256, and only then is the pixel
-                // written as 0. Every other pixel is copied unchanged.
+                // The difference is taken in double. It is zero only when the pixel equals the
+                // no-data value, and only then is the pixel written as 0. Every other pixel is
+                // copied unchanged.
                 var updateValue = input[ii] - myImageProcOption.ImgNoDataValue;
-                if (Math.Abs((short)(byte)updateValue) < 1e-06)
+                if (Math.Abs(updateValue.Value) < 1e-06)
                     results[ii] = 0;
                 else
                     results[ii] = input[ii];
@@ -327,7 +327,7 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
                 // matching pixel becomes 0, so it sorts to the bottom in
                 // FindStretchFromMinMaxByPercentage.
                 var updateValue = input[ii] - myImageProcOption.ImgIgnorePixelValue;
-                if (Math.Abs((short)(byte)updateValue) < 1e-06)
+                if (Math.Abs(updateValue.Value) < 1e-06)
                     results[ii] = 0;
                 else
                     results[ii] = input[ii];
@@ -352,9 +352,9 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
             {
                 // No-data and ignore-value pixels are passed through unchanged, the same as every
                 // other pixel, because a byte can never exceed 255.
-                if (myImageProcOption.ImgNoDataValue != null && Math.Abs((short)(byte)(input[ii] - myImageProcOption.ImgNoDataValue).Value) < 1e-06)
+                if (myImageProcOption.ImgNoDataValue != null && Math.Abs((input[ii] - myImageProcOption.ImgNoDataValue).Value) < 1e-06)
                     results[ii] = input[ii];
-                else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((short)(byte)(input[ii] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06)
+                else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((input[ii] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06)
                     results[ii] = input[ii];
                 else if (input[ii] > 255)
                     results[ii] = 255;

@@ -330,7 +330,7 @@ namespace ip
                 for (int i = 0; i < output.Length; i++)
                 {
                     double? n1 = input[i] - myImageProcOption.ImgNoDataValue;
-                    if (Math.Abs((ushort)n1.Value) < 1e-06)
+                    if (Math.Abs(n1.Value) < 1e-06)
                         output[i] = 0;
                     else
                         output[i] = input[i];
@@ -358,7 +358,7 @@ namespace ip
                 for (int i = 0; i < output.Length; i++)
                 {
                     double? n1 = input[i] - myImageProcOption.ImgIgnorePixelValue;
-                    if (Math.Abs((ushort)n1.Value) < 1e-06)
+                    if (Math.Abs(n1.Value) < 1e-06)
                         output[i] = 0;
                     else
                         output[i] = input[i];
@@ -386,9 +386,9 @@ namespace ip
             {
                 for (int i = 0; i < outP.Length; i++)
                 {
-                    if ((myImageProcOption.ImgNoDataValue != null) && (Math.Abs((ushort)(input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06))
+                    if ((myImageProcOption.ImgNoDataValue != null) && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
                         outP[i] = Convert.ToByte(input[i]);
-                    else if ((myImageProcOption.ImgIgnorePixelValue != null) && (Math.Abs((ushort)(input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06))
+                    else if ((myImageProcOption.ImgIgnorePixelValue != null) && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
                         outP[i] = Convert.ToByte(input[i]);
                     else
                     {
@@ -481,11 +481,11 @@ namespace ip
                         {
                             // No-data and background pixels are copied unchanged. Convert.ToByte
                             // then throws if such a value is above 255.
-                            if ((myImageProcOption.BoolNoData) && (Math.Abs((ushort)(input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06))
+                            if ((myImageProcOption.BoolNoData) && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
                             {
                                 tempV = input[i];
                             }
-                            else if ((myImageProcOption.BoolIgnorePixels) && (Math.Abs((ushort)(input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06))
+                            else if ((myImageProcOption.BoolIgnorePixels) && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
                             {
                                 tempV = input[i];
                             }

@@ -533,11 +533,10 @@ namespace ip
             {
                 for (int i = 0; i < results.Length; i++)
                 {
-                    // The subtraction is done in uint and wraps around before the cast. The pixel
-                    // therefore counts as no-data only when it matches ImgNoDataValue exactly, and
-                    // matching pixels are set to 0.
+                    // The subtraction is done in double, so the pixel counts as no-data only when
+                    // it matches ImgNoDataValue exactly, and matching pixels are set to 0.
                     double? diff = input[i] - myImageProcOption.ImgNoDataValue;
-                    if (Math.Abs((uint)diff.Value) < 1e-06)
+                    if (Math.Abs(diff.Value) < 1e-06)
                         results[i] = 0;
                     else
                         results[i] = input[i];
@@ -573,7 +572,7 @@ namespace ip
                     // The comparison here works the same way as in ReplaceNoData, using
                     // ImgIgnorePixelValue instead. A pixel is zeroed only on an exact match.
                     double? diff = input[i] - myImageProcOption.ImgIgnorePixelValue;
-                    if (Math.Abs((uint)diff.Value) < 1e-06)
+                    if (Math.Abs(diff.Value) < 1e-06)
                         results[i] = 0;
                     else
                         results[i] = input[i];
@@ -741,9 +740,9 @@ namespace ip
                     // When one of the options is on, pixels that exactly match the no-data or
                     // background value keep their raw value; every other pixel is clipped at 255.
                     // Convert.ToByte throws if a matching raw value is above 255.
-                    if (myImageProcOption.ImgNoDataValue != null && (Math.Abs((uint)((double)input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06))
+                    if (myImageProcOption.ImgNoDataValue != null && (Math.Abs(((double)input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
                         results[i] = Convert.ToByte(input[i]);
-                    else if (myImageProcOption.ImgIgnorePixelValue != null && (Math.Abs((uint)((double)input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06))
+                    else if (myImageProcOption.ImgIgnorePixelValue != null && (Math.Abs(((double)input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
                         results[i] = Convert.ToByte(input[i]);
                     else if (input[i] > 255)
                         results[i] = Convert.ToByte(255);
@@ -884,11 +883,11 @@ namespace ip
                             // No-data and background pixels pass their raw value straight through
                             // instead of being stretched. Convert.ToByte throws when that raw
                             // value is above 255.
-                            if (myImageProcOption.BoolNoData && (Math.Abs((uint)(input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06))
+                            if (myImageProcOption.BoolNoData && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
                             {
                                 fValue = (uint)input[i];
                             }
-                            else if (myImageProcOption.BoolIgnorePixels && (Math.Abs((uint)(input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06))
+                            else if (myImageProcOption.BoolIgnorePixels && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
                             {
                                 fValue = (uint)input[i];
                             }
