@@ -1534,11 +1534,10 @@ namespace ip
             int nRows = input.Height;
             Bitmap result = new Bitmap(nColumns, nRows,
                         PixelFormat.Format32bppArgb);
-            // A three-band mask returns the freshly created bitmap at once, without copying any
-            // input pixels or reading the mask, so the caller gets an image of the input's size
-            // but none of its content.
+            // A three-band mask lightens the masked pixels of all three channels, which is what
+            // AddMaskToRGBChannel does.
             if (numBands == 3)
-                return result;
+                return AddMaskToRGBChannel(input, mask, numBands, alphaPercentage);
             else if (numBands == 1)
                 if (input.Width * input.Height == mask.Length && mask.Length != 0)
                 {
