@@ -25,23 +25,23 @@ public class PDSGeoLabelSimple
         while ((line = ReadStatement(reader)) != null)
         {
             var equals = line.IndexOf('=');
-            if (equals < 0)
-            {
-                // END closes the label; any other text without a keyword means this is no label.
-                if (line.Trim().Length > 0)
-                    break;
+            var name = (equals < 0 ? line : line.Substring(0, equals)).Trim();
+            var value = equals < 0 ? "" : line.Substring(equals + 1).Trim();
+            if (name.Length == 0)
                 continue;
-            }
-            var name = line.Substring(0, equals).Trim();
-            var value = line.Substring(equals + 1).Trim();
-            if (name.Length == 0 || name.IndexOfAny(new[] { ' ', '\t', '\0' }) >= 0)
+            // END closes the label; any other text without a keyword but END_OBJECT or END_GROUP
+            // means this is no label.
+            if (equals < 0 && name != "END_OBJECT" && name != "END_GROUP")
+                break;
+            if (name.IndexOfAny(new[] { ' ', '\t', '\0' }) >= 0)
                 continue;
             var keywordSet = new PDSGeoLabelKeywordSet(name, value);
             _keywords.Add(keywordSet);
             if (name == "OBJECT")
             {
                 objects.Push(keywordSet.ValuewoQuotes);
-                inImage = !imageObjectSeen && objects.Count == 1 && keywordSet.ValuewoQuotes == "IMAGE";
+                if (keywordSet.ValuewoQuotes == "IMAGE" && !imageObjectSeen)
+                    inImage = true;
                 continue;
             }
             if (name == "END_OBJECT")
@@ -55,7 +55,7 @@ public class PDSGeoLabelSimple
             }
             if (objects.Count == 0)
                 SetTopLevelValue(name, keywordSet.ValuewoQuotes);
-            else if (inImage && objects.Count == 1)
+            else if (inImage && objects.Peek() == "IMAGE")
                 SetImageValue(name, keywordSet.ValuewoQuotes);
         }
     }

@@ -35,7 +35,7 @@ internal static class TestFiles
         "/* the image */\r\nOBJECT = IMAGE\r\n" +
         $"  LINES = {lines}\r\n  LINE_SAMPLES = {samples}\r\n  BANDS = {bands}\r\n" +
         $"  SAMPLE_TYPE = \"{sampleType}\"\r\n  SAMPLE_BITS = {bits}\r\n  BAND_STORAGE_TYPE = BAND_SEQUENTIAL\r\n" +
-        "  DESCRIPTION = \"a value that runs\r\n    over two lines\"\r\nEND_OBJECT = IMAGE\r\nEND\r\n";
+        "  DESCRIPTION = \"a value that runs\r\n    over two lines\"\r\nEND_OBJECT\r\nEND\r\n";
 
     /// <summary>Writes an .img whose label is attached in records of 512 bytes, ^IMAGE pointing past it.</summary>
     public static string WriteAttached(string folder, string name, string image, byte[] data)
