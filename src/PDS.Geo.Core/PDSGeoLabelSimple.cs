@@ -37,10 +37,11 @@ public class PDSGeoLabelSimple
                 continue;
             var keywordSet = new PDSGeoLabelKeywordSet(name, value);
             _keywords.Add(keywordSet);
+            var text = keywordSet.ValuewoQuotes;
             if (name == "OBJECT")
             {
-                objects.Push(keywordSet.ValuewoQuotes);
-                if (keywordSet.ValuewoQuotes == "IMAGE" && !imageObjectSeen)
+                objects.Push(text);
+                if (text == "IMAGE" && !imageObjectSeen)
                     inImage = true;
                 continue;
             }
@@ -54,9 +55,9 @@ public class PDSGeoLabelSimple
                 continue;
             }
             if (objects.Count == 0)
-                SetTopLevelValue(name, keywordSet.ValuewoQuotes);
+                SetTopLevelValue(name, text);
             else if (inImage && objects.Peek() == "IMAGE")
-                SetImageValue(name, keywordSet.ValuewoQuotes);
+                SetImageValue(name, text);
         }
     }
 
