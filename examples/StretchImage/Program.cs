@@ -6,7 +6,7 @@ using ip;
 // and saves the result as PNG.
 if (args.Length < 2)
 {
-    Console.WriteLine("Usage: StretchImage <image path> <output .png> [NONE|LINEAR|LINEAR2PERCENT|LINEAR5PERCENT|PIECEWISELINEAR]");
+    Console.WriteLine("Usage: StretchImage <image path> <output .png> [NONE|LINEAR|LINEAR2PERCENT|LINEAR5PERCENT]");
     return 1;
 }
 var stretchType = args.Length > 2
