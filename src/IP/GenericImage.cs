@@ -557,6 +557,7 @@ namespace ip
             // Placeholder result. If ImgMaskChannel matches none of the branches below, this blank
             // bitmap is what gets saved, under an empty file name.
             Bitmap bmp = new Bitmap(inputBmp.Width, inputBmp.Height, PixelFormat.Format32bppArgb);
+            Bitmap placeholder = bmp;
             if (inputImgProcOption.ImgMaskChannel == ImageProcessingOption.ImageMaskChannelTypes.ALL)
             {
                 // ALL uses AddMaskToBitmap, which sets per-pixel alpha instead of lightening
@@ -595,6 +596,9 @@ namespace ip
                 bmp = baseImage.AddMaskToGRChannel(inputBmp, inputImgProcOption.MaskArray, inputImgProcOption.NumBands, alphaPercentage);
                 filename = basename + "rg_" + Convert.ToString(alpha) + ".bmp";
             }
+            // A branch's new bitmap replaces the placeholder, which is then released.
+            if (bmp != placeholder)
+                placeholder.Dispose();
             Console.WriteLine("            Save the bitmap");
             // The output path is stored in the option as IpOutputFileFullPath, so the option
             // object still carries this path after the call.
@@ -602,7 +606,10 @@ namespace ip
             // Every branch either returns a bitmap or throws, so the save happens unless an
             // exception has already left this method.
             if(bmp!=null)
+            {
                 bmp.Save(inputImgProcOption.IpOutputFileFullPath);
+                bmp.Dispose();
+            }
         }
 
         /// <summary>
@@ -1868,8 +1875,8 @@ namespace ip
         {
             // The mask is opened through the factory from the file named in the option,
             // independently of this image, so the mask may have its own sample type and band
-            // count.
-            GenericImage gi=PdsImgProcessFactory.GetImage(inImgProcOption.ImgMaskFile);
+            // count. The mask image is disposed when this method returns.
+            using GenericImage gi=PdsImgProcessFactory.GetImage(inImgProcOption.ImgMaskFile);
             // A mask image that already reports itself as loaded returns null instead of its data.
             // Only a freshly read image produces a mask here.
             if (gi.BoolLoadImg==false)
@@ -1980,9 +1987,9 @@ namespace ip
                         {
                             for (int ii = 0; ii < SL; ii++)
                             {
-                                float fl1=Convert.ToSingle(strRaw1[ii]);
-                                float fl2 = Convert.ToSingle(strRaw2[ii]);
-                                float fl3 = Convert.ToSingle(strRaw3[ii]);
+                                float fl1=Convert.ToSingle(strRaw1[ii], System.Globalization.CultureInfo.InvariantCulture);
+                                float fl2 = Convert.ToSingle(strRaw2[ii], System.Globalization.CultureInfo.InvariantCulture);
+                                float fl3 = Convert.ToSingle(strRaw3[ii], System.Globalization.CultureInfo.InvariantCulture);
                                 Double tmp_float1 = fl1;
                                 // Uses the same no-data test as the single-band float path, once
                                 // for each band. A null MaskNoDataValue throws on the cast in the
@@ -2293,19 +2300,19 @@ namespace ip
 
             //Check Memory Space
             Boolean boolMem = PerformanceInfo.CheckComputerSpace(nBytes);
-            // The array is allocated before the memory check's result is used, so it exists at
-            // full size even on the low-memory path.
-            Byte[] inputArray = new Byte[nBytes];
 
             // The file name is kept only for the low-memory message.
             String strFileKey = System.IO.Path.GetFileNameWithoutExtension(dataFullPath);
-            // This variant does not lowercase the path, so only a lowercase ".lbl" is swapped to
-            // ".img".
+            // As in ReadBinary, the opened path is the lowercased form of the given one, so a
+            // ".LBL" label is swapped to its ".img" file too.
+            dataFullPath = dataFullPath.ToLowerInvariant();
             if (dataFullPath.Contains(".lbl"))
                 dataFullPath = dataFullPath.Replace(".lbl", ".img");
             
             if (boolMem)
             {
+                // The array is allocated only once the memory check has passed.
+                Byte[] inputArray = new Byte[nBytes];
                 using (FileStream fs = new FileStream(dataFullPath,
                                             FileMode.Open, FileAccess.Read))
                 {
@@ -2317,16 +2324,20 @@ namespace ip
                         // The StreamReader wraps the same FileStream, so seeking its BaseStream
                         // positions fs for the Read that follows.
                         sr.BaseStream.Seek(startInd, SeekOrigin.Begin);
-                        // A single FileStream.Read may return fewer bytes than requested. Any
-                        // bytes it does not fill stay zero, and the byte count is not checked
-                        // here.
-                        fs.Read(inputArray, 0, inputArray.Length);
+                        // A single FileStream.Read may return fewer bytes than requested, so it
+                        // reads on until the array is full or the file ends; a short file is a
+                        // label/data size mismatch, as in ReadBinary.
+                        int nRead = 0, nLast;
+                        while (nRead < inputArray.Length && (nLast = fs.Read(inputArray, nRead, inputArray.Length - nRead)) > 0)
+                            nRead += nLast;
+                        if (nRead != inputArray.Length)
+                            throw (new Exception("The real image size doesn't match with what put in the label. Please check this product saved at " + dataFullPath));
                         fs.Close();
                     }
                     catch (System.Exception caughtEx)
                     {
-                        // Read errors are only printed. The partly filled or zero array is still
-                        // returned below.
+                        // Read errors are printed, the streams closed and the error passed on, so
+                        // no partly filled array is returned.
                         Console.WriteLine(caughtEx.Message);
                         try
                         {
@@ -2342,15 +2353,16 @@ namespace ip
                         catch
                         {
                         }
+                        throw;
                     }
                 }//using 
                 return inputArray;
             }
             else
             {
-                // The returned array is still the full size, filled with zeros.
+                // No array is read, and null tells the caller that the image was not loaded.
                 Console.WriteLine("The system doesn't have enough memory to process the image " + strFileKey + "!");
-                return inputArray;
+                return null;
             }
         }
 

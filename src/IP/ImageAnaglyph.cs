@@ -256,11 +256,11 @@ namespace ip
         {
             string[] brL = _rawImgLeft.ImageCrop1Band(_rawImgLeft.GetRawList(), myImageProcOption);
             string[] brR = _rawImgRight.ImageCrop1Band(_rawImgRight.GetRawList(), myImageProcOption);
-            // The buffer assumes the right crop has the same length as the left one, with the left
-            // crop first and the right crop after it.
-            string[] outCrop = new string[brL.Length * 2];
-            if (brR != null && brR != null)
+            if (brL != null && brR != null)
             {
+                // The buffer assumes the right crop has the same length as the left one, with the
+                // left crop first and the right crop after it.
+                string[] outCrop = new string[brL.Length * 2];
                 brL.CopyTo(outCrop, 0);
                 brR.CopyTo(outCrop, brL.Length);
                 this.ListProcessedData = outCrop;

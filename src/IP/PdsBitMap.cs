@@ -114,13 +114,18 @@ namespace ip
         }
 
         /// <summary>
-        /// Releases only the processed bitmap.
+        /// Releases the processed bitmap and the bitmap that ReadImg opened; a bitmap handed to
+        /// the constructor stays the caller's.
         /// </summary>
         public override void Dispose()
         {
             if (ObjProcessedBmp != null)
             {
                 ObjProcessedBmp.Dispose();
+            }
+            if (_inBitmap != null && ObjImageFullPath != "")
+            {
+                _inBitmap.Dispose();
             }
         }
 
@@ -170,8 +175,8 @@ namespace ip
 
         /// <summary>
         /// Splits an interleaved bitmap into three row-major planes of width × height bytes. The
-        /// bits are locked as 24bpp RGB whatever the bitmap's own format, so each pixel is the
-        /// _objBands (3) bytes read below.
+        /// bits are locked read-only as 24bpp RGB whatever the bitmap's own format, indexed ones
+        /// included, so each pixel is the _objBands (3) bytes read below.
         /// </summary>
         private unsafe void GetRgbofBitmap(Bitmap inBitmap)
         {
@@ -179,7 +184,7 @@ namespace ip
             _objBitmapR = new byte[num];
             _objBitmapG = new byte[num];
             _objBitmapB = new byte[num];
-            BitmapData bitmapData = inBitmap.LockBits(new Rectangle(0, 0, inBitmap.Width, inBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+            BitmapData bitmapData = inBitmap.LockBits(new Rectangle(0, 0, inBitmap.Width, inBitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
             byte* ptr = (byte*)(void*)bitmapData.Scan0;
             int num2 = 0;
             for (int i = 0; i < bitmapData.Height; i++)

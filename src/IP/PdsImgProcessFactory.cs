@@ -23,17 +23,20 @@ public class PdsImgProcessFactory
         {
             GenericImage result = null;
             // The path is lowered and then tested with substring checks anywhere in it. The checks
-            // run in order: .png/.jpg/.bmp first, then .img/.lbl as PDS3, and then .img/.xml as
-            // PDS4. The lowered path is also what gets passed to the label readers.
+            // run in order: .png/.jpg/.bmp first, then .lbl, or an .img that holds a PDS3 label,
+            // has an .lbl beside it or has no .xml beside it, as PDS3, and then .img/.xml as PDS4.
+            // The lowered path is also what gets passed to the label readers.
             string text = fileWithFullPath.ToLowerInvariant();
             if (text.Contains(".png") || text.Contains(".jpg") || text.Contains(".bmp"))
             {
-                using PdsBitmap pdsBitmap = new PdsBitmap(fileWithFullPath);
+                // The image is handed to the caller, who disposes it.
+                PdsBitmap pdsBitmap = new PdsBitmap(fileWithFullPath);
                 result = pdsBitmap;
             }
             else
             {
-                if (text.Contains(".img") || text.Contains(".lbl"))
+                if (text.Contains(".lbl") || text.Contains(".img") && (File.Exists(text.Replace(".img", ".lbl")) || !File.Exists(text.Replace(".img", ".xml"))
+                    || new PDSGeoLabelSimple(text, new PDSGeoReporter()).PDS_VERSION_ID == "PDS3"))
                 {
                     // ReadLabel throws when size or sample fields are missing. It returns null
                     // only if the file is gone.
@@ -260,8 +263,8 @@ public class PdsImgProcessFactory
     public static GenericImage GetImage(ImageProcessingOption myImgProPars)
     {
         // Builds an image from in-memory data. One band is chosen by data type, and BITMAP gives a
-        // PdsBitmap. Three bands accept only BITMAP, and any other 3-band type returns null. All
-        // other band counts throw.
+        // PdsBitmap. Three bands accept only BITMAP, and any other 3-band type throws, as do all
+        // other band counts.
         GenericImage genericImage = null;
         ImageProcessingOption.ProcessDataTypes imgDataType = myImgProPars.ImgDataType;
         if (myImgProPars.NumBands == 1)
@@ -314,7 +317,7 @@ public class PdsImgProcessFactory
         {
             throw new Exception("*** Genric image is not created successfully! This application only deals with 1D data. Please check the data dimension!");
         }
-        return genericImage;
+        throw new Exception("*** This is not the right format of Data Array supported by Genric image. Please check!");
     }
 
     // Summary:

@@ -445,12 +445,11 @@ namespace ip
             string[] arysB2 = this._rawImgB2.ImageCrop1Band(this._rawImgB2.GetRawList(), myImageProcOption);
             string[] arysB3 = this._rawImgB3.ImageCrop1Band(this._rawImgB3.GetRawList(), myImageProcOption);
 
-            // Sized from band 1 alone, so the bands must crop to the same length for the copies
-            // below to fit.
-            string[] strsB = new string[arysB1.Length * 3];
-
             if (arysB1 != null && arysB2 != null && arysB3 != null)
             {
+                // Sized from band 1 alone, so the bands must crop to the same length for the
+                // copies below to fit.
+                string[] strsB = new string[arysB1.Length * 3];
                 arysB1.CopyTo(strsB, 0);
                 arysB2.CopyTo(strsB, arysB1.Length);
                 arysB3.CopyTo(strsB, 2 * arysB1.Length);

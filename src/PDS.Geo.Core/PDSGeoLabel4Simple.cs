@@ -10,7 +10,8 @@ namespace PDS.Geo.Core;
 
 /// <summary>
 /// Reads a PDS4 product label (XML): the first image array of the File_Area_Observational that
-/// holds the data file, with its size, sample type, band layout and byte offsets.
+/// holds the data file, with its size, sample type, band layout and byte offsets. A file that
+/// holds no XML, such as the data file itself, leaves every value null.
 /// </summary>
 public class PDSGeoLabel4Simple
 {
@@ -23,7 +24,14 @@ public class PDSGeoLabel4Simple
     {
         PrivateDirPath = Path.GetDirectoryName(Path.GetFullPath(labelPath)) + Path.DirectorySeparatorChar;
         var document = new XmlDocument();
-        document.Load(labelPath);
+        try
+        {
+            document.Load(labelPath);
+        }
+        catch (XmlException)
+        {
+            return;
+        }
         if (document.DocumentElement?.NamespaceURI.StartsWith("http://pds.nasa.gov/pds4/", StringComparison.Ordinal) != true)
             return;
         PDS_VERSION_ID = "PDS4";

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using ip;
 using Xunit;
 using static ip.ImageProcessingOption;
@@ -17,6 +18,18 @@ public class BitmapTests
     private static Bitmap StripedBitmap(PixelFormat format)
     {
         var bitmap = new Bitmap(48, 16, format);
+        if (format == PixelFormat.Format8bppIndexed)
+        {
+            // One palette entry a stripe.
+            var palette = bitmap.Palette;
+            Stripes.CopyTo(palette.Entries, 0);
+            bitmap.Palette = palette;
+            var bits = bitmap.LockBits(new Rectangle(0, 0, 48, 16), ImageLockMode.WriteOnly, format);
+            for (var y = 0; y < 16; y++)
+                Marshal.Copy(Enumerable.Range(0, 48).Select(x => (byte)(x / 16)).ToArray(), 0, bits.Scan0 + y * bits.Stride, 48);
+            bitmap.UnlockBits(bits);
+            return bitmap;
+        }
         for (var x = 0; x < 48; x++)
             for (var y = 0; y < 16; y++)
                 bitmap.SetPixel(x, y, Stripes[x / 16]);
@@ -33,7 +46,9 @@ public class BitmapTests
             ("argb32.png", PixelFormat.Format32bppArgb, ImageFormat.Png, 0),
             ("photo.jpg", PixelFormat.Format24bppRgb, ImageFormat.Jpeg, 12),
             ("plain.bmp", PixelFormat.Format32bppRgb, ImageFormat.Bmp, 0),
+            ("indexed.png", PixelFormat.Format8bppIndexed, ImageFormat.Png, 0),
             ("", PixelFormat.Format32bppArgb, null, 0),
+            ("", PixelFormat.Format8bppIndexed, null, 0),
         };
         foreach (var (name, format, fileFormat, tolerance) in images)
         {

@@ -16,17 +16,21 @@ public class Pds4Tests
         var path = TestFiles.WritePds4(folder, "header", data,
             TestFiles.Pds4Array("Array_2D_Image", 64, "SignedMSB2", "Line:2", "Sample:2"));
 
-        var img = PdsImgProcessFactory.GetImage(path);
-        var option = Linear();
-        img.Process(option);
+        // The image opens by its label and by its data file, whose label is the .xml beside it.
+        foreach (var opened in new[] { path, path.Replace(".xml", ".img") })
+        {
+            var img = PdsImgProcessFactory.GetImage(opened);
+            var option = Linear();
+            img.Process(option);
 
-        Assert.IsType<PdsRaw1BandImgInt16>(img);
-        Assert.Equal((2, 2), (img.Samples, img.Lines));
-        Assert.Equal("Test Orbiter", img.InstrumentId);
-        var bitmap = img.GetBitmap(option);
-        Assert.Equal(new[] { 0, 255, 130, 153 }, Enumerable.Range(0, 4).Select(i => (int)bitmap.GetPixel(i % 2, i / 2).R));
-        Assert.Equal("-100", img.GetImgMin(option)[0]);
-        Assert.Equal("155", img.GetImgMax(option)[0]);
+            Assert.IsType<PdsRaw1BandImgInt16>(img);
+            Assert.Equal((2, 2), (img.Samples, img.Lines));
+            Assert.Equal("Test Orbiter", img.InstrumentId);
+            var bitmap = img.GetBitmap(option);
+            Assert.Equal(new[] { 0, 255, 130, 153 }, Enumerable.Range(0, 4).Select(i => (int)bitmap.GetPixel(i % 2, i / 2).R));
+            Assert.Equal("-100", img.GetImgMin(option)[0]);
+            Assert.Equal("155", img.GetImgMax(option)[0]);
+        }
     }
 
     [Fact]
