@@ -425,10 +425,11 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
                 xxLocal = ii;
                 break;
             }
-            // The low cut is offset from the first valid index. The following loop then moves to
-            // the next distinct value above it, so the chosen minimum is strictly greater than
-            // temp[localTotal] whenever a larger value exists.
-            var localTotal = (int)(xxLocal + xx);
+            // The low cut is offset from the first valid index, but stays on the last element
+            // when fewer valid pixels remain. The following loop then moves to the next distinct
+            // value above it, so the chosen minimum is strictly greater than temp[localTotal]
+            // whenever a larger value exists.
+            var localTotal = (int)Math.Min(xxLocal + xx, temp.Length - 1);
             ulMin = temp[localTotal];
             for (int ii = localTotal + 1; ii < temp.Length; ii++)
             {

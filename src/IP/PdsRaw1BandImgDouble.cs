@@ -135,7 +135,7 @@ namespace ip
             int iIndex = 0;
             foreach (string value in input)
             {
-                double valueConverted = Convert.ToDouble(value);
+                double valueConverted = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 // Mirrors each value within the double range: MaxValue + MinValue is 0, so 10
                 // becomes -10. The clamps below bring infinite results back to the finite range.
                 var iResult = double.MaxValue + double.MinValue - valueConverted;
@@ -171,7 +171,7 @@ namespace ip
                     int iIndex = 0;
                     foreach (string value in ListProcessedData)
                     {
-                        inputData[iIndex] = Convert.ToDouble(value);
+                        inputData[iIndex] = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         iIndex++;
                     }
 
@@ -205,7 +205,7 @@ namespace ip
                     int iIndex = 0;
                     foreach (string value in ListProcessedData)
                     {
-                        inputData[iIndex] = Convert.ToDouble(value);
+                        inputData[iIndex] = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         iIndex++;
                     }
                    
@@ -536,9 +536,8 @@ namespace ip
         }
 
         /// <summary>
-        /// Values are clamped to 0..255 and rounded by Convert.ToByte. Pixels equal to the no-data
-        /// or ignore value are passed to Convert.ToByte unchanged, which throws if they are outside
-        /// 0..255.
+        /// Values are clamped to 0..255 and rounded by Convert.ToByte, pixels equal to the no-data
+        /// or ignore value included.
         /// </summary>
         private byte[] DataToByteTruncated(double[] input, ImageProcessingOption myImageProcOption)
         {
@@ -553,10 +552,10 @@ namespace ip
                 {
                     if (myImageProcOption.ImgNoDataValue != null && Math.Abs((double)(input[iIndex] - myImageProcOption.ImgNoDataValue)) < 1e-06)
                       
-                        output[iIndex] = Convert.ToByte(input[iIndex]);
+                        output[iIndex] = Convert.ToByte(Math.Max(0, Math.Min(255, input[iIndex])));
                     else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((double)(input[iIndex] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
                        
-                        output[iIndex] = Convert.ToByte(input[iIndex]);
+                        output[iIndex] = Convert.ToByte(Math.Max(0, Math.Min(255, input[iIndex])));
                     else
                     {
                         if (input[iIndex] > 255)
@@ -646,7 +645,9 @@ namespace ip
             if (fromMinV == fromMaxV)
             {
                 myImageProcOption.ImgStretchType = ImageProcessingOption.ImageStretchTypes.NONE;
-                double dV = ((double)fromMinV - double.MinValue) / (double.MaxValue - double.MinValue) * 255;
+                // (v - MinValue) / (MaxValue - MinValue) is written as (v / MaxValue + 1) / 2, since
+                // MaxValue - MinValue overflows to infinity.
+                double dV = ((double)fromMinV / double.MaxValue + 1) / 2 * 255;
                 for (int iIndex = 0; iIndex < output.Length; iIndex++)
                 {
                     output[iIndex] = Convert.ToByte(dV);
@@ -679,13 +680,12 @@ namespace ip
                             double outValue;
                             if (myImageProcOption.BoolNoData && Math.Abs((double)(input[iIndex] - myImageProcOption.ImgNoDataValue)) < 1e-06)
                             { 
-                             // Masked pixels keep their raw value, so the byte conversion succeeds
-                             // only for values from 0 to 255.
-                             outValue = input[iIndex];
+                             // Masked pixels keep their raw value, clamped to 0..255.
+                             outValue = Math.Max(0, Math.Min(255, input[iIndex]));
                             }
                             else if (myImageProcOption.BoolIgnorePixels && Math.Abs((double)(input[iIndex] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
                             {
-                                outValue = input[iIndex];
+                                outValue = Math.Max(0, Math.Min(255, input[iIndex]));
                             }
                             else
                             {

@@ -168,7 +168,7 @@ namespace ip
             int i = 0;
             foreach (string sin in input)
             {
-                float inValue = Convert.ToSingle(sin);
+                float inValue = Convert.ToSingle(sin, CultureInfo.InvariantCulture);
                 // Mirrors each value within the float range: MaxValue + MinValue is 0, so 1000
                 // becomes -1000. Results are written with the invariant culture so they parse
                 // back the same way.
@@ -209,7 +209,7 @@ namespace ip
                     int i = 0;
                     foreach (string sin in ListProcessedData)
                     {
-                        inputCropImg[i] = Convert.ToSingle(sin);
+                        inputCropImg[i] = Convert.ToSingle(sin, CultureInfo.InvariantCulture);
                         i++;
                     }
 
@@ -241,7 +241,7 @@ namespace ip
                     int i = 0;
                     foreach (string sin in ListProcessedData)
                     {
-                        inputImvertImg[i] = Convert.ToSingle(sin);
+                        inputImvertImg[i] = Convert.ToSingle(sin, CultureInfo.InvariantCulture);
                         i++;
                     }
 
@@ -644,13 +644,12 @@ namespace ip
             {
                 for (int i = 0; i < gray.Length; i++)
                 {
-                    // A pixel matching a marker is converted unchanged, so the marker value must
-                    // lie within 0..255 for Convert.ToByte. Convert.ToByte rounds to the nearest
-                    // integer rather than cutting off the fraction.
+                    // A pixel matching a marker keeps its value, clamped to 0..255. Convert.ToByte
+                    // rounds to the nearest integer rather than cutting off the fraction.
                     if (myImageProcOption.ImgNoDataValue != null && Math.Abs((float)(input[i] - myImageProcOption.ImgNoDataValue.Value)) < 1e-06)
-                        gray[i] = Convert.ToByte(input[i]);
+                        gray[i] = Convert.ToByte(Math.Max(0, Math.Min(255, input[i])));
                     else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((float)(input[i] - myImageProcOption.ImgIgnorePixelValue.Value)) < 1e-06)
-                        gray[i] = Convert.ToByte(input[i]);
+                        gray[i] = Convert.ToByte(Math.Max(0, Math.Min(255, input[i])));
                     else
                     {
                         if (input[i] > 255.0f)
@@ -713,13 +712,14 @@ namespace ip
                 fromMaxV = float.MaxValue;
 
 
-            // A zero-width source range gives one constant gray for every pixel. As a side effect,
-            // the caller's option object is switched to stretch type NONE.
+            // A zero-width source range gives one constant gray for every pixel: the position of
+            // the value within the float range. As a side effect, the caller's option object is
+            // switched to stretch type NONE.
             if (fromMinV == fromMaxV)
             {
                 myImageProcOption.ImgStretchType = ImageProcessingOption.ImageStretchTypes.NONE;
 
-                double diff = (double)(fromMinV - (double)float.MinValue) / (double)float.PositiveInfinity * (double)(255);
+                double diff = (double)(fromMinV - (double)float.MinValue) / ((double)float.MaxValue - float.MinValue) * (double)(255);
                 float dispaly = (float)diff;
                 for (int i = 0; i < gray.Length; i++)
                 {
@@ -754,12 +754,11 @@ namespace ip
                     {
                         for (int i = 0; i < gray.Length; i++)
                         {
-                            // Marker pixels keep their raw value, which must already be a valid
-                            // byte for the conversion below.
+                            // Marker pixels keep their raw value, clamped to 0..255.
                             if (myImageProcOption.BoolNoData && Math.Abs((float)(input[i] - myImageProcOption.ImgNoDataValue.Value)) < 1e-06)
-                                dispaly = input[i];
+                                dispaly = Math.Max(0, Math.Min(255, input[i]));
                             else if (myImageProcOption.BoolIgnorePixels && Math.Abs((float)(input[i] - myImageProcOption.ImgIgnorePixelValue.Value)) < 1e-06)
-                                dispaly = input[i];
+                                dispaly = Math.Max(0, Math.Min(255, input[i]));
                             else
                             {
                                 // We set the truncation

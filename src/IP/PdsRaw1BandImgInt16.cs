@@ -410,7 +410,7 @@ namespace ip
                 {
                     double? deltaNegative = (double)input[i] - myImageProcOption.ImgNoDataValue;
 
-                    if (Math.Abs((short)deltaNegative.Value) < 1e-06)
+                    if (Math.Abs(deltaNegative.Value) < 1e-06)
                     {
                         results[i] = 0;
                     }
@@ -446,7 +446,7 @@ namespace ip
                 {
                     double? deltaNegative = (double)input[i] - myImageProcOption.ImgIgnorePixelValue;
 
-                    if (Math.Abs((short)deltaNegative.Value) < 1e-06)
+                    if (Math.Abs(deltaNegative.Value) < 1e-06)
                     {
                         results[i] = 0;
                     }
@@ -514,9 +514,10 @@ namespace ip
                     }
                 }
 
-                // After skipping the low fraction, the low clip moves on to the next distinct
-                // value, so a run of equal values at the cut is not used as the lower bound.
-                int newlowerBound = (int)(minIndex + (long)lowerBound);
+                // After skipping the low fraction, capped at the last value, the low clip moves on
+                // to the next distinct value, so a run of equal values at the cut is not used as
+                // the lower bound.
+                int newlowerBound = (int)Math.Min(minIndex + (long)lowerBound, arraySize - 1);
                 tempMin = sortedCopy[newlowerBound];
                 for (int i = newlowerBound + 1; i < sortedCopy.Length; i++)
                 {
@@ -568,8 +569,8 @@ namespace ip
 
         /// <summary>
         /// Saturated extremes map to 255 and 0, and the rest are clamped to 0..255. With no-data or
-        /// background handling on, pixels equal to a flagged value are passed through unclamped, so
-        /// such a value must lie in 0..255 or Convert.ToByte throws OverflowException.
+        /// background handling on, pixels equal to a flagged value keep their raw value, clamped
+        /// to 0..255 as well.
         /// </summary>
         private byte[] DataToByteTruncated(short[] input, ImageProcessingOption myImageProcOption)
         {
@@ -593,13 +594,13 @@ namespace ip
                     {
                         results[i] = Convert.ToByte(0);
                     }
-                    else if (myImageProcOption.ImgNoDataValue != null && Math.Abs((short)((double)input[i] - (double)myImageProcOption.ImgNoDataValue)) < 1e-06)
+                    else if (myImageProcOption.ImgNoDataValue != null && Math.Abs((double)input[i] - (double)myImageProcOption.ImgNoDataValue) < 1e-06)
                     {
-                        results[i] = Convert.ToByte(input[i]);
+                        results[i] = Convert.ToByte(Math.Max(0, Math.Min(255, (int)input[i])));
                     }
-                    else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((short)((double)input[i] - (double)myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
+                    else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((double)input[i] - (double)myImageProcOption.ImgIgnorePixelValue) < 1e-06)
                     {
-                        results[i] = Convert.ToByte(input[i]);
+                        results[i] = Convert.ToByte(Math.Max(0, Math.Min(255, (int)input[i])));
                     }
                     else
                     {
@@ -755,15 +756,15 @@ namespace ip
                 for (int i = 0; i < output.Length; i++)
                 {
                     short results;
-                    // Flagged pixels keep their raw value instead of being stretched, so that
-                    // value must fit a byte or Convert.ToByte throws.
-                    if (myImageProcOption.BoolNoData && Math.Abs((short)((double)input[i] - (double)myImageProcOption.ImgNoDataValue)) < 1e-06)
+                    // Flagged pixels keep their raw value, clamped to 0..255, instead of being
+                    // stretched.
+                    if (myImageProcOption.BoolNoData && Math.Abs((double)input[i] - (double)myImageProcOption.ImgNoDataValue) < 1e-06)
                     {
-                        results = input[i];
+                        results = (short)Math.Max(0, Math.Min(255, (int)input[i]));
                     }
-                    else if (myImageProcOption.BoolIgnorePixels && Math.Abs((short)((double)input[i] - (double)myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
+                    else if (myImageProcOption.BoolIgnorePixels && Math.Abs((double)input[i] - (double)myImageProcOption.ImgIgnorePixelValue) < 1e-06)
                     {
-                        results = input[i];
+                        results = (short)Math.Max(0, Math.Min(255, (int)input[i]));
                     }
                     else
                     {

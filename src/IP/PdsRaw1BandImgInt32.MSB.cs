@@ -313,9 +313,8 @@ namespace ip
                 for (int kCount = 0; kCount < newData.Length; ++kCount)
                 {
                     // A matching pixel is set to 0 on a copy, and the input is left unchanged. The
-                    // difference is cast to int before Abs, so a match needs the difference to
-                    // truncate to 0, which means it must lie strictly between -1 and 1.
-                    if (Math.Abs((int)((double)input[kCount] - myImageProcOption.ImgNoDataValue)) < 1e-06) newData[kCount] = 0;
+                    // difference is taken in double, so only an exact match counts.
+                    if (Math.Abs(((double)input[kCount] - myImageProcOption.ImgNoDataValue).Value) < 1e-06) newData[kCount] = 0;
                     else newData[kCount] = input[kCount];
                 }
             }
@@ -332,7 +331,7 @@ namespace ip
             {
                 for (int kCount = 0; kCount < newData.Length; ++kCount)
                 {
-                    if (Math.Abs((int)((double)input[kCount] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06) newData[kCount] = 0;
+                    if (Math.Abs(((double)input[kCount] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06) newData[kCount] = 0;
                     else newData[kCount] = input[kCount];
                 }
             }
@@ -452,10 +451,9 @@ namespace ip
             {
                 for (int i = 0; i < results.Length; i++)
                 {
-                    // Flagged pixels keep their raw value. Convert.ToByte throws unless that value
-                    // lies in 0..255.
-                    if (myImageProcOption.ImgNoDataValue != null && Math.Abs((int)((double)input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06) results[i] = Convert.ToByte(input[i]);
-                    else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs((int)((double)input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06) results[i] = Convert.ToByte(input[i]);
+                    // Flagged pixels keep their raw value, clamped to 0..255.
+                    if (myImageProcOption.ImgNoDataValue != null && Math.Abs(((double)input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06) results[i] = Convert.ToByte(Math.Max(0, Math.Min(255, input[i])));
+                    else if (myImageProcOption.ImgIgnorePixelValue != null && Math.Abs(((double)input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06) results[i] = Convert.ToByte(Math.Max(0, Math.Min(255, input[i])));
                     else
                     {
                         // All other pixels are clamped into 0..255 without scaling.
@@ -512,13 +510,12 @@ namespace ip
             if (fromMaxV == null) fromMaxV = Int32.MaxValue;
 
             // When the input range is flat, the stretch type on the caller's option is set to NONE
-            // as a side effect. Every pixel then gets fromMinV scaled against Int32.MaxValue. For
-            // example, 2^30 gives 127. A negative value gives a negative result, and
-            // Convert.ToByte throws.
+            // as a side effect. Every pixel then gets the position of fromMinV within the Int32
+            // range, scaled to a byte. For example, 0 gives 127 and Int32.MinValue gives 0.
             if (fromMinV == fromMaxV)
             {
                 myImageProcOption.ImgStretchType = ImageProcessingOption.ImageStretchTypes.NONE;
-                int newByte = (int)(((double?)fromMinV / (double)Int32.MaxValue) * 255);
+                int newByte = (int)((((double?)fromMinV - Int32.MinValue) / (double)UInt32.MaxValue) * 255);
                 for (int i = 0; i < outputByte.Length; i++)
                 {
                     outputByte[i] = Convert.ToByte(newByte);
@@ -550,15 +547,14 @@ namespace ip
                     {
                         for (int i = 0; i < outputByte.Length; i++)
                         {
-                            if(myImageProcOption.BoolNoData && Math.Abs((int)((double)input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06)
+                            if(myImageProcOption.BoolNoData && Math.Abs(((double)input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06)
                             {
-                                // Flagged pixels pass through unscaled, so Convert.ToByte throws
-                                // if the flag value lies outside 0..255.
-                                newByte = input[i];
+                                // Flagged pixels pass through unscaled, clamped to 0..255.
+                                newByte = Math.Max(0, Math.Min(255, input[i]));
                             }
-                            else if(myImageProcOption.BoolIgnorePixels && Math.Abs((int)((double)input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
+                            else if(myImageProcOption.BoolIgnorePixels && Math.Abs(((double)input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06)
                             {
-                                newByte = input[i];
+                                newByte = Math.Max(0, Math.Min(255, input[i]));
                             }
                             else
                             {

@@ -310,7 +310,7 @@ namespace ip
             {
                 for (int i = 0; i < output.Length; ++i)
                 {
-                    if (Math.Abs((Int64)(input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06)
+                    if (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06)
                         output[i] = 0;
                     else
                         output[i] = input[i]; // copy
@@ -335,7 +335,7 @@ namespace ip
             {
                 for (int i = 0; i < output.Length; ++i)
                 {
-                    if (Math.Abs((Int64)(input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
+                    if (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06)
                         output[i] = 0;
                     else
                         output[i] = input[i]; // copy
@@ -449,10 +449,11 @@ namespace ip
             {
                 for (int i = 0; i < output.Length; ++i)
                 {
-                    if ((myImageProcOption.ImgNoDataValue != null) && (Math.Abs((int)(input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06))
-                        output[i] = Convert.ToByte(input[i]);
-                    else if ((myImageProcOption.ImgIgnorePixelValue != null) && (Math.Abs((int)(input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06))
-                        output[i] = Convert.ToByte(input[i]);
+                    // Flagged pixels keep their raw value, clamped to 0..255.
+                    if ((myImageProcOption.ImgNoDataValue != null) && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
+                        output[i] = Convert.ToByte(Math.Max(0, Math.Min(255, input[i])));
+                    else if ((myImageProcOption.ImgIgnorePixelValue != null) && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
+                        output[i] = Convert.ToByte(Math.Max(0, Math.Min(255, input[i])));
                     else
                     {
                         if (input[i] > 255)
@@ -521,13 +522,13 @@ namespace ip
             if (fromMaxV == null)
                 fromMaxV = Int64.MaxValue;
 
-            // A zero-width source range cannot give a slope. Every pixel gets one grey level,
-            // scaled from fromMinV against Int64.MaxValue. This also sets the caller's stretch
-            // type to NONE.
+            // A zero-width source range cannot give a slope. Every pixel gets one grey level, the
+            // position of fromMinV within the Int64 range scaled to a byte. This also sets the
+            // caller's stretch type to NONE.
             if (fromMinV == fromMaxV)
             {
                 myImageProcOption.ImgStretchType = ImageProcessingOption.ImageStretchTypes.NONE;
-                Int64 grayLevelresult = (Int64)((fromMinV / Int64.MaxValue) * 255);
+                Int64 grayLevelresult = (Int64)(((fromMinV - Int64.MinValue) / UInt64.MaxValue) * 255);
                 for (int i = 0; i < output.Length; ++i)
                 {
                     output[i] = Convert.ToByte(grayLevelresult);
@@ -556,15 +557,15 @@ namespace ip
                     {
                         for (int i = 0; i < output.Length; ++i)
                         {
-                            // Pixels matching the no-data or ignore value keep their raw value
-                            // instead of being stretched.
-                            if (myImageProcOption.BoolNoData && Math.Abs((Int64)(input[i] - myImageProcOption.ImgNoDataValue)) < 1e-06)
+                            // Pixels matching the no-data or ignore value keep their raw value,
+                            // clamped to 0..255, instead of being stretched.
+                            if (myImageProcOption.BoolNoData && Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06)
                             {
-                                outputV = input[i];
+                                outputV = Math.Max(0, Math.Min(255, input[i]));
                             }
-                            else if (myImageProcOption.BoolIgnorePixels && Math.Abs((Int64)(input[i] - myImageProcOption.ImgIgnorePixelValue)) < 1e-06)
+                            else if (myImageProcOption.BoolIgnorePixels && Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06)
                             {
-                                outputV = input[i];
+                                outputV = Math.Max(0, Math.Min(255, input[i]));
                             }
                             else
                             {

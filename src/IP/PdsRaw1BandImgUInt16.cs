@@ -315,9 +315,8 @@ namespace ip
         #region internal methods
 
         /// <summary>
-        /// The difference is cast to ushort before the comparison, so only an exact match
-        /// (difference 0) counts as no-data and is set to 0. A fractional no-data value never
-        /// matches.
+        /// The difference is taken in double, so only an exact match (difference 0) counts as
+        /// no-data and is set to 0. A fractional no-data value never matches.
         /// </summary>
         private ushort[] ReplaceNoData(ushort[] input, ImageProcessingOption myImageProcOption)
         {
@@ -371,9 +370,8 @@ namespace ip
         }
 
         /// <summary>
-        /// Values above 255 are clipped to 255 and all others keep their value. Pixels equal to the
-        /// no-data or background value go through Convert.ToByte unchanged, which throws if such a
-        /// value is above 255.
+        /// Values above 255 are clipped to 255 and all others keep their value, pixels equal to the
+        /// no-data or background value included.
         /// </summary>
         private byte[] DataToByteTruncated(ushort[] input, ImageProcessingOption myImageProcOption) //use 8-bit data format
         {
@@ -387,9 +385,9 @@ namespace ip
                 for (int i = 0; i < outP.Length; i++)
                 {
                     if ((myImageProcOption.ImgNoDataValue != null) && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
-                        outP[i] = Convert.ToByte(input[i]);
+                        outP[i] = Convert.ToByte(Math.Min((ushort)255, input[i]));
                     else if ((myImageProcOption.ImgIgnorePixelValue != null) && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
-                        outP[i] = Convert.ToByte(input[i]);
+                        outP[i] = Convert.ToByte(Math.Min((ushort)255, input[i]));
                     else
                     {
                         if (input[i] > byte.MaxValue)
@@ -479,15 +477,14 @@ namespace ip
                     {
                         for (int i = 0; i < outP.Length; i++)
                         {
-                            // No-data and background pixels are copied unchanged. Convert.ToByte
-                            // then throws if such a value is above 255.
+                            // No-data and background pixels are copied unchanged, clipped at 255.
                             if ((myImageProcOption.BoolNoData) && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
                             {
-                                tempV = input[i];
+                                tempV = Math.Min((ushort)255, input[i]);
                             }
                             else if ((myImageProcOption.BoolIgnorePixels) && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
                             {
-                                tempV = input[i];
+                                tempV = Math.Min((ushort)255, input[i]);
                             }
                             else
                             {
@@ -615,8 +612,8 @@ namespace ip
                     }
                 }
 
-                //5. find the linear gray value with the clip number of "NLOWDN"
-                int nrMinIndex = (int)(minIndex + n_min1);
+                //5. find the linear gray value with the clip number of "NLOWDN", at most the last one
+                int nrMinIndex = (int)Math.Min(minIndex + n_min1, inTotalN - 1);
                 // After clipping, the search moves on to the next distinct value. For sorted
                 // {0,0,3,3,7} with no clip, minIndex is 2 and the minimum becomes 7, not 3.
                 minInRaw = sorted[nrMinIndex];

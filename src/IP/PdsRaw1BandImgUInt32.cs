@@ -657,7 +657,8 @@ namespace ip
                     }
                 }
 
-                minMaxCutIndex = (uint)(sMinMaxCutIndex + minMaxCutIndex);
+                // The low cut stays on the last pixel when fewer valid pixels remain.
+                minMaxCutIndex = (uint)Math.Min(sMinMaxCutIndex + minMaxCutIndex, numOfData - 1);
                 tempMinMax = sorted[minMaxCutIndex];
                 // After the cut this moves to the next distinct value. As a result the low end of
                 // the stretch is always above the value found at the cut index, even when that
@@ -738,12 +739,12 @@ namespace ip
                 for (int i = 0; i < results.Length; i++)
                 {
                     // When one of the options is on, pixels that exactly match the no-data or
-                    // background value keep their raw value; every other pixel is clipped at 255.
-                    // Convert.ToByte throws if a matching raw value is above 255.
+                    // background value keep their raw value, and they too are clipped at 255 like
+                    // every other pixel.
                     if (myImageProcOption.ImgNoDataValue != null && (Math.Abs(((double)input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
-                        results[i] = Convert.ToByte(input[i]);
+                        results[i] = Convert.ToByte(Math.Min(255, input[i]));
                     else if (myImageProcOption.ImgIgnorePixelValue != null && (Math.Abs(((double)input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
-                        results[i] = Convert.ToByte(input[i]);
+                        results[i] = Convert.ToByte(Math.Min(255, input[i]));
                     else if (input[i] > 255)
                         results[i] = Convert.ToByte(255);
                     else
@@ -880,16 +881,15 @@ namespace ip
 
                         for (int i = 0; i < results.Length; i++)
                         {
-                            // No-data and background pixels pass their raw value straight through
-                            // instead of being stretched. Convert.ToByte throws when that raw
-                            // value is above 255.
+                            // No-data and background pixels pass their raw value, clipped at 255,
+                            // straight through instead of being stretched.
                             if (myImageProcOption.BoolNoData && (Math.Abs((input[i] - myImageProcOption.ImgNoDataValue).Value) < 1e-06))
                             {
-                                fValue = (uint)input[i];
+                                fValue = Math.Min(255, input[i]);
                             }
                             else if (myImageProcOption.BoolIgnorePixels && (Math.Abs((input[i] - myImageProcOption.ImgIgnorePixelValue).Value) < 1e-06))
                             {
-                                fValue = (uint)input[i];
+                                fValue = Math.Min(255, input[i]);
                             }
                             else if (input[i] <= fromMinV)
                                 fValue = (uint)toMinV;

@@ -517,7 +517,8 @@ namespace ip
 					}
 				}
 
-				int lower = (int)(minIdx+a1);
+				// The drop stops at the last sample when fewer real values remain.
+				int lower = (int)Math.Min(minIdx+a1, iN-1);
 				fromMinV = dataCopied[lower];
 				// Then moves on to the next distinct value after the dropped position.
 				for (int i = lower+1; i < dataCopied.Length; i++)
@@ -582,16 +583,15 @@ namespace ip
 			{
 				for (int i = 0; i < results.Length; i++)
 				{
-					// Matching no-data and background pixels keep their raw value; Convert.ToByte
-					// throws OverflowException if that value is above 255.
+					// Matching no-data and background pixels keep their raw value, clipped at 255.
 					if (myImageProcOption.ImgNoDataValue != null
 					    && Math.Abs(input[i] - myImageProcOption.ImgNoDataValue.Value) < 1e-06)
-						results[i] = Convert.ToByte(input[i]);
+						results[i] = Convert.ToByte(Math.Min(255UL, input[i]));
 					else
 					{
 						if (myImageProcOption.ImgIgnorePixelValue != null
 						    && Math.Abs(input[i] - myImageProcOption.ImgIgnorePixelValue.Value) < 1e-06)
-							results[i] = Convert.ToByte(input[i]);
+							results[i] = Convert.ToByte(Math.Min(255UL, input[i]));
 						else
 						{
 							// Values are clipped at 255 rather than scaled; for example 300
@@ -731,16 +731,15 @@ namespace ip
 						for (int i = 0; i < results.Length; i++)
 						{
 							UInt64 temp;
-							// Matching pixels are passed through raw; Convert.ToByte throws if
-							// that raw value is above 255.
+							// Matching pixels are passed through raw, clipped at 255.
 							if (myImageProcOption.BoolNoData
 							    && Math.Abs(input[i] - myImageProcOption.ImgNoDataValue.Value) < 1e-06)
-								temp = input[i];
+								temp = Math.Min(255UL, input[i]);
 							else
 							{
 								if (myImageProcOption.BoolIgnorePixels
 								    && Math.Abs(input[i] - myImageProcOption.ImgIgnorePixelValue.Value) < 1e-06)
-									temp = input[i];
+									temp = Math.Min(255UL, input[i]);
 								else
 								{
 									// Values at or beyond the bounds clamp to the target ends

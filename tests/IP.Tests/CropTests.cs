@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using ip;
 using Xunit;
@@ -57,12 +58,23 @@ public class CropTests
         };
         foreach (var (option, x, y, width, height, min, max) in cases)
         {
-            foreach (var type in new[] { typeof(byte), typeof(double) })
+            foreach (var type in new[] { typeof(byte), typeof(double), typeof(float) })
             {
+                // Real values are quarters of the steps, and a culture whose decimal separator is a
+                // comma reads them all the same.
                 var img = PdsImgProcessFactory.GetImage((ImageProcessingOption)Activator.CreateInstance(typeof(ImageProcessingOption),
-                    ImageProcessingOptionTypes.STRETCH, TestFiles.Typed(type, Ramp), 1, 10, 10));
-                img.Process(option);
-                Assert.Equal(Expected(x, y, width, height, v => v, min, max), Channel(img.GetBitmap(option), c => c.G));
+                    ImageProcessingOptionTypes.STRETCH, TestFiles.Typed(type, Ramp.Select(v => type == typeof(byte) ? v : v / 4).ToArray()), 1, 10, 10));
+                var culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    img.Process(option);
+                    Assert.Equal(Expected(x, y, width, height, v => v, min, max), Channel(img.GetBitmap(option), c => c.G));
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
             }
 
             var folder = TestFiles.NewFolder();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using ip;
 using Xunit;
@@ -34,9 +35,19 @@ public class InvertTests
         var img = (PdsRaw1BandImg)PdsImgProcessFactory.GetImage(path);
         img.ReadImg();
 
-        img.ImageInvert1Band(img.GetRawList());
+        // A culture whose decimal separator is a comma reads the raw values all the same.
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            img.ImageInvert1Band(img.GetRawList());
 
-        var bitmap = img.GetBitmap(new ImageProcessingOption(ImageProcessingOptionTypes.INVERT));
-        Assert.Equal(steps.Select(k => 255 - k), Enumerable.Range(0, 6).Select(i => (int)bitmap.GetPixel(i % 3, i / 3).R));
+            var bitmap = img.GetBitmap(new ImageProcessingOption(ImageProcessingOptionTypes.INVERT));
+            Assert.Equal(steps.Select(k => 255 - k), Enumerable.Range(0, 6).Select(i => (int)bitmap.GetPixel(i % 3, i / 3).R));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

@@ -43,6 +43,21 @@ public class Pds3Tests
         }
     }
 
+    [Theory]
+    [InlineData(32, "MSB_INTEGER", typeof(int))]
+    [InlineData(64, "SIGNEDMSB8", typeof(long))]
+    public void AUniformImageIsDrawnAtItsPlaceInTheTypesRange(int bits, string sampleType, Type type)
+    {
+        var data = TestFiles.Encode(TestFiles.Typed(type, -5, -5, -5), true);
+        var img = PdsImgProcessFactory.GetImage(TestFiles.WriteDetached(TestFiles.NewFolder(), "uniform", TestFiles.Pds3Image(3, 1, 1, bits, sampleType), data));
+        var option = new ImageProcessingOption(ImageProcessingOption.ImageProcessingOptionTypes.STRETCH);
+        img.Process(option);
+
+        // -5 lies just below the middle of the signed range.
+        var bitmap = img.GetBitmap(option);
+        Assert.Equal(new[] { 127, 127, 127 }, Enumerable.Range(0, 3).Select(i => (int)bitmap.GetPixel(i, 0).R));
+    }
+
     [Fact]
     public void EveryMsbAndLsbClassReadsTheSameValues()
     {
