@@ -371,14 +371,14 @@ namespace ip
                 int numTotal = rawData.GetLength(0);
                 // Integer division drops any bytes left over when the total is not a multiple of
                 // 3.
-                int num = numTotal / 3;
-                byte[] rawDataLeft = new byte[num];
-                byte[] rawDataRight = new byte[num];
+                int bandLength = numTotal / 3;
+                byte[] rawDataLeft = new byte[bandLength];
+                byte[] rawDataRight = new byte[bandLength];
 
-                for (int ii = 0; ii < num; ii++)                
+                for (int ii = 0; ii < bandLength; ii++)                
                 {
                     rawDataLeft[ii] = rawData[ii];
-                    rawDataRight[ii] = rawData[num + ii];
+                    rawDataRight[ii] = rawData[bandLength + ii];
                 }
 
                 // The final argument of 1 converts each view as a single band.

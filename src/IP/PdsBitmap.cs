@@ -53,7 +53,7 @@ namespace ip
 
         public override bool ReadImg()
         {
-            bool flag = false;
+            bool loaded = false;
             if (File.Exists(ObjImageFullPath))
             {
                 // The second argument asks GDI+ to apply any colour management embedded in the
@@ -62,9 +62,9 @@ namespace ip
                 _inBitmap = (Bitmap)Image.FromFile(ObjImageFullPath, true);
                 ObjSamples = _inBitmap.Width;
                 ObjLines = _inBitmap.Height;
-                flag = true;
+                loaded = true;
             }
-            return flag;
+            return loaded;
         }
 
         public override List<string> GetImgMin(ImageProcessingOption myImageProcOption)
@@ -137,10 +137,10 @@ namespace ip
         protected override bool Stretch(ImageProcessingOption myImageProcOption)
         {
             GetRgbofBitmap(_inBitmap);
-            byte[] input = Strech1BandBitmap(ObjSamples, ObjLines, _objBitmapR, myImageProcOption);
-            byte[] input2 = Strech1BandBitmap(ObjSamples, ObjLines, _objBitmapG, myImageProcOption);
-            byte[] input3 = Strech1BandBitmap(ObjSamples, ObjLines, _objBitmapB, myImageProcOption);
-            ObjProcessedBmp = GetResultsToBitmap(input, input2, input3, ObjSamples, ObjLines);
+            byte[] red = Strech1BandBitmap(ObjSamples, ObjLines, _objBitmapR, myImageProcOption);
+            byte[] green = Strech1BandBitmap(ObjSamples, ObjLines, _objBitmapG, myImageProcOption);
+            byte[] blue = Strech1BandBitmap(ObjSamples, ObjLines, _objBitmapB, myImageProcOption);
+            ObjProcessedBmp = GetResultsToBitmap(red, green, blue, ObjSamples, ObjLines);
             if (ObjProcessedBmp == null)
             {
                 return false;
@@ -164,13 +164,13 @@ namespace ip
             // Stride already counts the padding at the end of each row, so the buffer can be
             // longer than width × height × bytes per pixel. For example, 5 pixels at 24 bpp need
             // 15 bytes but take a 16-byte stride, giving 16 × height.
-            int num = bitmapData.Stride * bitmap.Height;
-            byte[] array = new byte[num];
+            int length = bitmapData.Stride * bitmap.Height;
+            byte[] bytes = new byte[length];
             IntPtr scan = bitmapData.Scan0;
-            Marshal.Copy(scan, array, 0, num);
+            Marshal.Copy(scan, bytes, 0, length);
             // Scan0 is invalid after UnlockBits, which is why the copy must finish first.
             bitmap.UnlockBits(bitmapData);
-            return array;
+            return bytes;
         }
 
         /// <summary>
@@ -180,33 +180,33 @@ namespace ip
         /// </summary>
         private unsafe void GetRgbofBitmap(Bitmap inBitmap)
         {
-            int num = inBitmap.Width * inBitmap.Height;
-            _objBitmapR = new byte[num];
-            _objBitmapG = new byte[num];
-            _objBitmapB = new byte[num];
+            int pixels = inBitmap.Width * inBitmap.Height;
+            _objBitmapR = new byte[pixels];
+            _objBitmapG = new byte[pixels];
+            _objBitmapB = new byte[pixels];
             BitmapData bitmapData = inBitmap.LockBits(new Rectangle(0, 0, inBitmap.Width, inBitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-            byte* ptr = (byte*)(void*)bitmapData.Scan0;
-            int num2 = 0;
+            byte* ptr = (byte*)bitmapData.Scan0;
+            int index = 0;
             for (int i = 0; i < bitmapData.Height; i++)
             {
                 // Each row starts at a Stride offset, not at width × 3, because GDI+ pads rows to
                 // a 4-byte boundary. Walking straight through would drift by the padding on every
                 // row.
-                byte* ptr2 = ptr + i * bitmapData.Stride;
+                byte* rowPtr = ptr + i * bitmapData.Stride;
                 for (int j = 0; j < bitmapData.Width; j++)
                 {
-                    byte[] array = new byte[_objBands];
+                    byte[] pixel = new byte[_objBands];
                     for (int k = 0; k < _objBands; k++)
                     {
-                        array[k] = *ptr2;
-                        ptr2++;
+                        pixel[k] = *rowPtr;
+                        rowPtr++;
                     }
                     // GDI+ stores 24-bit pixels in memory as blue, green, red, so byte 0 is blue
                     // and byte 2 is red.
-                    _objBitmapB[num2] = array[0];
-                    _objBitmapG[num2] = array[1];
-                    _objBitmapR[num2] = array[2];
-                    num2++;
+                    _objBitmapB[index] = pixel[0];
+                    _objBitmapG[index] = pixel[1];
+                    _objBitmapR[index] = pixel[2];
+                    index++;
                 }
             }
             inBitmap.UnlockBits(bitmapData);
@@ -216,17 +216,17 @@ namespace ip
         {
             // Every handled case replaces this buffer. A stretch type not listed here returns this
             // zero-filled array of nColumns × nRows.
-            byte[] array = new byte[nColumns * nRows];
-            string text = "";
+            byte[] result = new byte[nColumns * nRows];
+            string message = "";
             switch (myImageProcOption.ImgStretchType)
             {
                 case ImageStretchTypes.NONE:
-                    array = PdsRaw1BandImgByte.DataToByteTruncated(input, myImageProcOption);
-                    text = "*** The image is input without stretch.";
+                    result = PdsRaw1BandImgByte.DataToByteTruncated(input, myImageProcOption);
+                    message = "*** The image is input without stretch.";
                     break;
                 case ImageStretchTypes.LINEAR:
-                    array = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
-                    text = "*** The image is stretched linearly.";
+                    result = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
+                    message = "*** The image is stretched linearly.";
                     break;
                 case ImageStretchTypes.LINEAR2PERCENT:
                     // These preset percentages are written into the caller's option object. They
@@ -234,34 +234,34 @@ namespace ip
                     // bands.
                     myImageProcOption.ImgDropHighPercent = 0.02f;
                     myImageProcOption.ImgDropLowPercent = 0.02f;
-                    array = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
-                    text = "*** The image is applied a 2% linear stretch.";
+                    result = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
+                    message = "*** The image is applied a 2% linear stretch.";
                     break;
                 case ImageStretchTypes.LINEAR5PERCENT:
                     myImageProcOption.ImgDropHighPercent = 0.05f;
                     myImageProcOption.ImgDropLowPercent = 0.05f;
-                    array = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
-                    text = "*** The image is applied a 5% linear stretch.";
+                    result = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
+                    message = "*** The image is applied a 5% linear stretch.";
                     break;
                 case ImageStretchTypes.LINEARPERCENTCUSTOM:
-                    array = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
-                    text = "** The image is applied a customized linear stretch.";
+                    result = PdsRaw1BandImgByte.DataToByteLinearPercent(input, myImageProcOption);
+                    message = "** The image is applied a customized linear stretch.";
                     break;
                 case ImageStretchTypes.LINEARGRAYCUSTOM:
-                    array = PdsRaw1BandImgByte.DataToByteLinearByCustomizedGray(input, myImageProcOption);
-                    text = "*** The image is applied a customized linear stretch.";
+                    result = PdsRaw1BandImgByte.DataToByteLinearByCustomizedGray(input, myImageProcOption);
+                    message = "*** The image is applied a customized linear stretch.";
                     break;
                 case ImageStretchTypes.PIECEWISELINEAR:
-                    array = PdsRaw1BandImgByte.DataToBytePiecewiseLinear(input, myImageProcOption);
-                    text = "*** The image is applied a piecewise linear stretch.";
+                    result = PdsRaw1BandImgByte.DataToBytePiecewiseLinear(input, myImageProcOption);
+                    message = "*** The image is applied a piecewise linear stretch.";
                     break;
             }
             // A progress message is printed only when the reporter type is 1.
             if (myImageProcOption.ImgProcessReporterType == 1)
             {
-                Console.WriteLine(text);
+                Console.WriteLine(message);
             }
-            return array;
+            return result;
         }
     }
 }

@@ -26,88 +26,87 @@ public class PdsImgProcessFactory
             // run in order: .png/.jpg/.bmp first, then .lbl, or an .img that holds a PDS3 label,
             // has an .lbl beside it or has no .xml beside it, as PDS3, and then .img/.xml as PDS4.
             // The lowered path is also what gets passed to the label readers.
-            string text = fileWithFullPath.ToLowerInvariant();
-            if (text.Contains(".png") || text.Contains(".jpg") || text.Contains(".bmp"))
+            string lowerPath = fileWithFullPath.ToLowerInvariant();
+            if (lowerPath.Contains(".png") || lowerPath.Contains(".jpg") || lowerPath.Contains(".bmp"))
             {
                 // The image is handed to the caller, who disposes it.
-                PdsBitmap pdsBitmap = new PdsBitmap(fileWithFullPath);
-                result = pdsBitmap;
+                result = new PdsBitmap(fileWithFullPath);
             }
             else
             {
-                if (text.Contains(".lbl") || text.Contains(".img") && (File.Exists(text.Replace(".img", ".lbl")) || !File.Exists(text.Replace(".img", ".xml"))
-                    || new PDSGeoLabelSimple(text, new PDSGeoReporter()).PDS_VERSION_ID == "PDS3"))
+                if (lowerPath.Contains(".lbl") || lowerPath.Contains(".img") && (File.Exists(lowerPath.Replace(".img", ".lbl")) || !File.Exists(lowerPath.Replace(".img", ".xml"))
+                    || new PDSGeoLabelSimple(lowerPath, new PDSGeoReporter()).PDS_VERSION_ID == "PDS3"))
                 {
                     // ReadLabel throws when size or sample fields are missing. It returns null
                     // only if the file is gone.
-                    PDSGeoLabelSimple pDSGeoLabelSimple = ReadLabel(text);
-                    if (pDSGeoLabelSimple == null)
+                    PDSGeoLabelSimple label = ReadLabel(lowerPath);
+                    if (label == null)
                     {
                         throw new Exception("PDS Image Processing library does not currently support images without complete label information.");
                     }
                     // A label without a band count is treated as a single-band image.
-                    int num = 1;
-                    if (pDSGeoLabelSimple.IMAGE_BANDS_INT.HasValue)
+                    int bands = 1;
+                    if (label.IMAGE_BANDS_INT.HasValue)
                     {
-                        num = pDSGeoLabelSimple.IMAGE_BANDS_INT.Value;
+                        bands = label.IMAGE_BANDS_INT.Value;
                     }
                     // The sample type comes from the label's bit depth and sample type strings
                     // together. It picks the byte order as well as the numeric width.
-                    GenericImage.DataTypes imageInSampleTypeFromString = GenericImage.GetImageInSampleTypeFromString(pDSGeoLabelSimple.IMAGE_SAMPLE_BITS, pDSGeoLabelSimple.IMAGE_SAMPLE_TYPE);
-                    if (num == 1)
+                    GenericImage.DataTypes sampleType = GenericImage.GetImageInSampleTypeFromString(label.IMAGE_SAMPLE_BITS, label.IMAGE_SAMPLE_TYPE);
+                    if (bands == 1)
                     {
-                        switch (imageInSampleTypeFromString)
+                        switch (sampleType)
                         {
                             case GenericImage.DataTypes.BYTE:
-                                result = new PdsRaw1BandImgByte(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgByte(label);
                                 break;
                             case GenericImage.DataTypes.UINT16:
-                                result = new PdsRaw1BandImgUInt16(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgUInt16(label);
                                 break;
                             case GenericImage.DataTypes.UINT16LSB:
-                                result = new PdsRaw1BandImgUInt16LSB(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgUInt16LSB(label);
                                 break;
                             case GenericImage.DataTypes.INT16:
-                                result = new PdsRaw1BandImgInt16(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgInt16(label);
                                 break;
                             case GenericImage.DataTypes.INT16LSB:
-                                result = new PdsRaw1BandImgInt16LSB(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgInt16LSB(label);
                                 break;
                             case GenericImage.DataTypes.UINT32:
-                                result = new PdsRaw1BandImgUInt32(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgUInt32(label);
                                 break;
                             case GenericImage.DataTypes.UINT32LSB:
-                                result = new PdsRaw1BandImgUInt32LSB(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgUInt32LSB(label);
                                 break;
                             case GenericImage.DataTypes.INT32:
-                                result = new PdsRaw1BandImgInt32(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgInt32(label);
                                 break;
                             case GenericImage.DataTypes.INT32LSB:
-                                result = new PdsRaw1BandImgInt32LSB(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgInt32LSB(label);
                                 break;
                             case GenericImage.DataTypes.INT64:
-                                result = new PdsRaw1BandImgInt64(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgInt64(label);
                                 break;
                             case GenericImage.DataTypes.INT64LSB:
-                                result = new PdsRaw1BandImgInt64LSB(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgInt64LSB(label);
                                 break;
                             case GenericImage.DataTypes.UINT64:
-                                result = new PdsRaw1BandImgUInt64(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgUInt64(label);
                                 break;
                             case GenericImage.DataTypes.UINT64LSB:
-                                result = new PdsRaw1BandImgUInt64LSB(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgUInt64LSB(label);
                                 break;
                             case GenericImage.DataTypes.FLOAT:
-                                result = new PdsRaw1BandImgFloat(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgFloat(label);
                                 break;
                             case GenericImage.DataTypes.FLOATPC:
-                                result = new PdsRaw1BandImgFloatPc(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgFloatPc(label);
                                 break;
                             case GenericImage.DataTypes.DOUBLE:
-                                result = new PdsRaw1BandImgDouble(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgDouble(label);
                                 break;
                             case GenericImage.DataTypes.DOUBLEPC:
-                                result = new PdsRaw1BandImgDoublePc(pDSGeoLabelSimple);
+                                result = new PdsRaw1BandImgDoublePc(label);
                                 break;
                             default:
                                 throw new Exception("*** This is not the right format of images supported by Genric image. Please check!");
@@ -118,19 +117,19 @@ public class PdsImgProcessFactory
                         // Band rules: 2 bands are rejected, 3 and 4 bands share the 4-band class,
                         // and more than 4 use the N-band class. A zero or negative count creates
                         // nothing and ends in the exception below.
-                        if (num == 2)
+                        if (bands == 2)
                         {
                             throw new Exception("PDS Image Processing library does not currently support images with 2-bands. Please try another data!");
                         }
-                        if (num == 3 || num == 4)
+                        if (bands == 3 || bands == 4)
                         {
-                            result = new PdsRaw4BandImg(pDSGeoLabelSimple);
+                            result = new PdsRaw4BandImg(label);
                         }
                         else
                         {
-                            if (num > 4)
+                            if (bands > 4)
                             {
-                                result = new PdsRawNBandImg(pDSGeoLabelSimple);
+                                result = new PdsRawNBandImg(label);
                             }
                         }
                     }
@@ -138,81 +137,81 @@ public class PdsImgProcessFactory
                     // This is reached with a null result only for band counts below 1.
                     if (result == null)
                     {
-                        string text2 = Path.GetFileNameWithoutExtension(text);
-                        throw new Exception("*** Genric image of " + text2 + " is not created successfully! Please check!");
+                        string fileName = Path.GetFileNameWithoutExtension(lowerPath);
+                        throw new Exception("*** Genric image of " + fileName + " is not created successfully! Please check!");
                     }
                 }
                 else
                 {
-                    if (text.Contains(".img") || text.Contains(".xml"))
+                    if (lowerPath.Contains(".img") || lowerPath.Contains(".xml"))
                     {
-                        PDSGeoLabel4Simple pDSGeoLabel4Simple = ReadPDS4Label(text);
-                        if (pDSGeoLabel4Simple == null)
+                        PDSGeoLabel4Simple label = ReadPDS4Label(lowerPath);
+                        if (label == null)
                         {
                             throw new Exception("PDS Image Processing library does not currently support images without complete label information.");
                         }
                         // This follows the same band and sample-type rules as the PDS3 branch
                         // above.
-                        int num2 = 1;
-                        if (pDSGeoLabel4Simple.IMAGE_BANDS_INT.HasValue)
+                        int bands = 1;
+                        if (label.IMAGE_BANDS_INT.HasValue)
                         {
-                            num2 = pDSGeoLabel4Simple.IMAGE_BANDS_INT.Value;
+                            bands = label.IMAGE_BANDS_INT.Value;
                         }
-                        GenericImage.DataTypes imageInSampleTypeFromString2 = GenericImage.GetImageInSampleTypeFromString(pDSGeoLabel4Simple.IMAGE_SAMPLE_BITS, pDSGeoLabel4Simple.IMAGE_SAMPLE_TYPE);
-                        if (num2 == 1)
+                        GenericImage.DataTypes sampleType = GenericImage.GetImageInSampleTypeFromString(label.IMAGE_SAMPLE_BITS, label.IMAGE_SAMPLE_TYPE);
+                        if (bands == 1)
                         {
-                            switch (imageInSampleTypeFromString2)
+                            switch (sampleType)
                             {
                                 case GenericImage.DataTypes.BYTE:
-                                    result = new PdsRaw1BandImgByte(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgByte(label);
                                     break;
                                 case GenericImage.DataTypes.UINT16:
-                                    result = new PdsRaw1BandImgUInt16(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt16(label);
                                     break;
                                 case GenericImage.DataTypes.UINT16LSB:
-                                    result = new PdsRaw1BandImgUInt16LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt16LSB(label);
                                     break;
                                 case GenericImage.DataTypes.INT16:
-                                    result = new PdsRaw1BandImgInt16(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgInt16(label);
                                     break;
                                 case GenericImage.DataTypes.INT16LSB:
-                                    result = new PdsRaw1BandImgInt16LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgInt16LSB(label);
                                     break;
                                 case GenericImage.DataTypes.UINT32:
-                                    result = new PdsRaw1BandImgUInt32(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt32(label);
                                     break;
                                 case GenericImage.DataTypes.UINT32LSB:
-                                    result = new PdsRaw1BandImgUInt32LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt32LSB(label);
                                     break;
                                 case GenericImage.DataTypes.INT32:
-                                    result = new PdsRaw1BandImgInt32(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgInt32(label);
                                     break;
                                 case GenericImage.DataTypes.INT32LSB:
-                                    result = new PdsRaw1BandImgInt32LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgInt32LSB(label);
                                     break;
                                 case GenericImage.DataTypes.INT64:
-                                    result = new PdsRaw1BandImgInt64(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgInt64(label);
                                     break;
                                 case GenericImage.DataTypes.INT64LSB:
-                                    result = new PdsRaw1BandImgInt64LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgInt64LSB(label);
                                     break;
                                 case GenericImage.DataTypes.UINT64:
-                                    result = new PdsRaw1BandImgUInt64(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt64(label);
                                     break;
                                 case GenericImage.DataTypes.UINT64LSB:
-                                    result = new PdsRaw1BandImgUInt64LSB(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgUInt64LSB(label);
                                     break;
                                 case GenericImage.DataTypes.FLOAT:
-                                    result = new PdsRaw1BandImgFloat(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgFloat(label);
                                     break;
                                 case GenericImage.DataTypes.FLOATPC:
-                                    result = new PdsRaw1BandImgFloatPc(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgFloatPc(label);
                                     break;
                                 case GenericImage.DataTypes.DOUBLE:
-                                    result = new PdsRaw1BandImgDouble(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgDouble(label);
                                     break;
                                 case GenericImage.DataTypes.DOUBLEPC:
-                                    result = new PdsRaw1BandImgDoublePc(pDSGeoLabel4Simple);
+                                    result = new PdsRaw1BandImgDoublePc(label);
                                     break;
                                 default:
                                     throw new Exception("*** This is not the right format of images supported by Genric image. Please check!");
@@ -220,32 +219,32 @@ public class PdsImgProcessFactory
                         }
                         else
                         {
-                            if (num2 == 2)
+                            if (bands == 2)
                             {
                                 throw new Exception("PDS Image Processing library does not currently support images with 2-bands. Please try another data!");
                             }
-                            if (num2 == 3 || num2 == 4)
+                            if (bands == 3 || bands == 4)
                             {
-                                result = new PdsRaw4BandImg(pDSGeoLabel4Simple);
+                                result = new PdsRaw4BandImg(label);
                             }
                             else
                             {
-                                if (num2 > 4)
+                                if (bands > 4)
                                 {
-                                    result = new PdsRawNBandImg(pDSGeoLabel4Simple);
+                                    result = new PdsRawNBandImg(label);
                                 }
                             }
                         }
 
                         if (result == null)
                         {
-                            string text3 = Path.GetFileNameWithoutExtension(text);
-                            throw new Exception("*** Genric image of " + text3 + " is not created successfully! Please check!");
+                            string fileName = Path.GetFileNameWithoutExtension(lowerPath);
+                            throw new Exception("*** Genric image of " + fileName + " is not created successfully! Please check!");
                         }
                     }
                     else
                     {
-                        throw new Exception("The type of image is out of the capability of IP library. Please check! " + Path.GetExtension(text));
+                        throw new Exception("The type of image is out of the capability of IP library. Please check! " + Path.GetExtension(lowerPath));
                     }
                 }
             }
@@ -324,33 +323,33 @@ public class PdsImgProcessFactory
     //     Gets a simple PDS label infomation object while creating the PDS image object.
     private static PDSGeoLabelSimple ReadLabel(string labelFullPath)
     {
-        PDSGeoReporter reporterer = new PDSGeoReporter();
+        PDSGeoReporter reporter = new PDSGeoReporter();
         if (File.Exists(labelFullPath))
         {
-            PDSGeoLabelSimple pDSGeoLabelSimple = new PDSGeoLabelSimple(labelFullPath, reporterer);
+            PDSGeoLabelSimple label = new PDSGeoLabelSimple(labelFullPath, reporter);
             // If the file read is not a PDS3 label and a sibling .lbl exists for an .img path,
             // that detached label is parsed instead. Replace swaps every ".img" in the path,
             // including any in directory names.
-            if (pDSGeoLabelSimple.PDS_VERSION_ID != "PDS3" && labelFullPath.Contains(".img") && File.Exists(labelFullPath.Replace(".img", ".lbl")))
+            if (label.PDS_VERSION_ID != "PDS3" && labelFullPath.Contains(".img") && File.Exists(labelFullPath.Replace(".img", ".lbl")))
             {
                 labelFullPath = labelFullPath.Replace(".img", ".lbl");
-                pDSGeoLabelSimple = new PDSGeoLabelSimple(labelFullPath, reporterer);
+                label = new PDSGeoLabelSimple(labelFullPath, reporter);
             }
             // Both image dimensions are required. Sample format is rejected only when the bit
             // count and the type are both absent, so one of the two is enough.
-            if (!pDSGeoLabelSimple.IMAGE_LINE_SAMPLES_INT.HasValue)
+            if (!label.IMAGE_LINE_SAMPLES_INT.HasValue)
             {
                 throw new Exception("PDS Image Processing library does not currently support Images with unknown column size.");
             }
-            if (!pDSGeoLabelSimple.IMAGE_LINES_INT.HasValue)
+            if (!label.IMAGE_LINES_INT.HasValue)
             {
                 throw new Exception("PDS Image Processing library does not currently support Images with unknown row size.");
             }
-            if (pDSGeoLabelSimple.IMAGE_SAMPLE_BITS == null && pDSGeoLabelSimple.IMAGE_SAMPLE_TYPE == null)
+            if (label.IMAGE_SAMPLE_BITS == null && label.IMAGE_SAMPLE_TYPE == null)
             {
                 throw new Exception("PDS Image Processing library does not currently support process of images without definition of IMAGE_SAMPLE_BITS and IMAGE_SAMPLE_TYPE");
             }
-            return pDSGeoLabelSimple;
+            return label;
         }
         // A null here lets the caller report the missing label as unsupported.
         return null;
@@ -360,32 +359,32 @@ public class PdsImgProcessFactory
     //     Gets a simple PDS4 label infomation object while creating the PDS image object.
     private static PDSGeoLabel4Simple ReadPDS4Label(string labelFullPath)
     {
-        PDSGeoReporter reporterer = new PDSGeoReporter();
+        PDSGeoReporter reporter = new PDSGeoReporter();
         if (File.Exists(labelFullPath))
         {
             // The empty second argument is passed on unchanged to the PDS4 label reader.
-            PDSGeoLabel4Simple pDSGeoLabel4Simple = new PDSGeoLabel4Simple(labelFullPath, "", reporterer);
+            PDSGeoLabel4Simple label = new PDSGeoLabel4Simple(labelFullPath, "", reporter);
             // This mirrors the PDS3 check. For an .img path with a sibling .xml, the XML label is
             // parsed instead.
-            if (pDSGeoLabel4Simple.PDS_VERSION_ID != "PDS3" && labelFullPath.Contains(".img") && File.Exists(labelFullPath.Replace(".img", ".xml")))
+            if (label.PDS_VERSION_ID != "PDS3" && labelFullPath.Contains(".img") && File.Exists(labelFullPath.Replace(".img", ".xml")))
             {
                 labelFullPath = labelFullPath.Replace(".img", ".xml");
-                pDSGeoLabel4Simple = new PDSGeoLabel4Simple(labelFullPath, "", reporterer);
+                label = new PDSGeoLabel4Simple(labelFullPath, "", reporter);
             }
-            if (!pDSGeoLabel4Simple.IMAGE_LINE_SAMPLES_INT.HasValue)
+            if (!label.IMAGE_LINE_SAMPLES_INT.HasValue)
             {
                 throw new Exception("PDS Image Processing library does not currently support Images with unknown column size.");
             }
-            if (!pDSGeoLabel4Simple.IMAGE_LINES_INT.HasValue)
+            if (!label.IMAGE_LINES_INT.HasValue)
             {
                 throw new Exception("PDS Image Processing library does not currently support Images with unknown row size.");
             }
             // As in ReadLabel, only the absence of both sample fields is rejected.
-            if (pDSGeoLabel4Simple.IMAGE_SAMPLE_BITS == null && pDSGeoLabel4Simple.IMAGE_SAMPLE_TYPE == null)
+            if (label.IMAGE_SAMPLE_BITS == null && label.IMAGE_SAMPLE_TYPE == null)
             {
                 throw new Exception("PDS Image Processing library does not currently support process of images without definition of IMAGE_SAMPLE_BITS and IMAGE_SAMPLE_TYPE");
             }
-            return pDSGeoLabel4Simple;
+            return label;
         }
         return null;
     }
@@ -404,7 +403,6 @@ public class PdsImgProcessFactory
         {
             result = strInLabelFullPath.Replace(".img", ".lbl");
         }
-        _ = new PDSGeoReporter();
         if (!File.Exists(result))
         {
             result = strInLabelFullPath.Replace(".lbl", ".img");

@@ -150,9 +150,9 @@ namespace ip
             byte[] b = new byte[2];
             for (int i = 0; i < pixels; i++)
             {
-                int num = i * 2;
-                b[0] = data[num + 1];
-                b[1] = data[num];
+                int offset = i * 2;
+                b[0] = data[offset + 1];
+                b[1] = data[offset];
                 refValue[i] = BitConverter.ToUInt16(b, 0);
             }
 

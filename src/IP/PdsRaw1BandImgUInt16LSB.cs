@@ -60,9 +60,9 @@ namespace ip
             byte[] b = new byte[2];
             for (int i = 0; i < pixels; i++)
             {
-                int num = i * 2;
-                b[0] = data[num];
-                b[1] = data[num + 1];
+                int offset = i * 2;
+                b[0] = data[offset];
+                b[1] = data[offset + 1];
                 refValue[i] = BitConverter.ToUInt16(b, 0);
             }
 
