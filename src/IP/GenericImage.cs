@@ -501,7 +501,7 @@ namespace ip
                 // Define padding offset for each scan line.  
                 int offset = bitmapData.Stride - (bitmapData.Width * 4);
                 // Every pixel contains 4 values (ARGB).
-                byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                byte* ptr = (byte*)bitmapData.Scan0;
                 int nIndex = 0;
 
                 for (int i = 0; i < nRows; ++i)
@@ -639,7 +639,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -666,21 +666,21 @@ namespace ip
                                     // the result is 177.5, and Convert.ToByte rounds it half to
                                     // even, giving 178. a = 0 leaves the pixel unchanged and a = 1
                                     // gives 255.
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
                                     // Clamping keeps Convert.ToByte from throwing when
                                     // alphaPercentage lies outside 0..1. For example, a = 2 with c
                                     // = 100 gives 410, which is clamped to 255.
-                                    if(cdb1>255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr = (byte)(Convert.ToByte(cdb1)); 
-                                    cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2] = (byte)(Convert.ToByte(cdb1));
+                                    if(lightened>255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr = Convert.ToByte(lightened); 
+                                    lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2] = Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -717,7 +717,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -734,18 +734,18 @@ namespace ip
                                 // exactly Width * Height entries.
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2] = (byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2] = Convert.ToByte(lightened);
                                 }
 
                                 // Advance to next pixel (32 bpp).
@@ -797,7 +797,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -814,14 +814,14 @@ namespace ip
                                 {
                                     // The BG variant lightens blue (ptr[0]) and green (ptr[1]) and
                                     // leaves red untouched.
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] =(byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] =Convert.ToByte(lightened);
                                 }
 
                                 // Advance to next pixel (32 bpp).
@@ -856,7 +856,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -870,14 +870,14 @@ namespace ip
 
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] = (byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] = Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -927,7 +927,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -944,14 +944,14 @@ namespace ip
                                 {
                                     // The BR variant lightens blue and red and leaves green
                                     // untouched.
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2] = (byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2] = Convert.ToByte(lightened);
                                 }
 
                                 // Advance to next pixel (32 bpp).
@@ -986,7 +986,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1000,14 +1000,14 @@ namespace ip
 
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2] = (byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2] = Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -1057,7 +1057,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1074,14 +1074,14 @@ namespace ip
                                 {
                                     // The GR variant lightens red and green and leaves blue
                                     // untouched.
-                                    float cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2] = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] = (byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2] = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] = Convert.ToByte(lightened);
                                 }
 
                                 // Advance to next pixel (32 bpp).
@@ -1116,7 +1116,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1130,14 +1130,14 @@ namespace ip
 
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2] = (byte)(Convert.ToByte(cdb1));
-                                    cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] = (byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2] = Convert.ToByte(lightened);
+                                    lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] = Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -1187,7 +1187,7 @@ namespace ip
                     // Define padding offset for each scan line.  
                     int offset = bitmapData.Stride - (bitmapData.Width * 4);
                     // Every pixel contains 4 values (ARGB).
-                    byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                    byte* ptr = (byte*)bitmapData.Scan0;
                     int nIndex = 0;
                     for (int i = 0; i < nRows; ++i)
                     {
@@ -1203,10 +1203,10 @@ namespace ip
                             if (mask[nIndex] == 255)
                             {
                                 // The R variant lightens only the red byte, ptr[2].
-                                float cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                if (cdb1 > 255) cdb1 = 255;
-                                else if (cdb1 < 0) cdb1 = 0;
-                                ptr[2] = (byte)(Convert.ToByte(cdb1));
+                                float lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                if (lightened > 255) lightened = 255;
+                                else if (lightened < 0) lightened = 0;
+                                ptr[2] = Convert.ToByte(lightened);
                             }
                             
                             // Advance to next pixel (32 bpp).
@@ -1241,7 +1241,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1255,10 +1255,10 @@ namespace ip
 
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[2]=(byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).R + (255 - input.GetPixel(j, i).R) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[2]=Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -1308,7 +1308,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1324,10 +1324,10 @@ namespace ip
                                 if (mask[nIndex] == 255)
                                 {
                                     // The G variant lightens only the green byte, ptr[1].
-                                    float cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1] =(byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1] =Convert.ToByte(lightened);
                                 }
 
                                 // Advance to next pixel (32 bpp).
@@ -1362,7 +1362,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1376,10 +1376,10 @@ namespace ip
 
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    ptr[1]=(byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).G + (255 - input.GetPixel(j, i).G) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    ptr[1]=Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -1429,7 +1429,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1445,10 +1445,10 @@ namespace ip
                                 if (mask[nIndex] == 255)
                                 {
                                     // The B variant lightens only the blue byte, ptr[0].
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr=(byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr=Convert.ToByte(lightened);
                                 }
 
                                 // Advance to next pixel (32 bpp).
@@ -1483,7 +1483,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         for (int i = 0; i < nRows; ++i)
                         {
@@ -1497,10 +1497,10 @@ namespace ip
 
                                 if (mask[nIndex] == 255)
                                 {
-                                    float cdb1 = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
-                                    if (cdb1 > 255) cdb1 = 255;
-                                    else if (cdb1 < 0) cdb1 = 0;
-                                    *ptr=(byte)(Convert.ToByte(cdb1));
+                                    float lightened = (input.GetPixel(j, i).B + (255 - input.GetPixel(j, i).B) * alphaPercentage);
+                                    if (lightened > 255) lightened = 255;
+                                    else if (lightened < 0) lightened = 0;
+                                    *ptr=Convert.ToByte(lightened);
                                 }
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -1558,7 +1558,7 @@ namespace ip
                         // Define padding offset for each scan line.  
                         int offset = bitmapData.Stride - (bitmapData.Width * 4);
                         // Every pixel contains 4 values (ARGB).
-                        byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                        byte* ptr = (byte*)bitmapData.Scan0;
                         int nIndex = 0;
                         // Pixels are written row by row with a running mask index, so the mask
                         // must be in the same row-major order as the bitmap.
@@ -1577,7 +1577,7 @@ namespace ip
                                 // byte unwritten.
                                 if (mask[nIndex] == 0) ptr[3] = 255; // default alpha value
                                 else if (mask[nIndex] == 255)
-                                    ptr[3] = (byte)(Convert.ToByte(255 * (1 - alphaPercentage)));
+                                    ptr[3] = Convert.ToByte(255 * (1 - alphaPercentage));
 
                                 // Advance to next pixel (32 bpp).
                                 ptr += 4;
@@ -1628,7 +1628,7 @@ namespace ip
                     // Define padding offset for each scan line.  
                     int offset = bitmapData.Stride - (bitmapData.Width * 4);
                     // Every pixel contains 4 values (ARGB).
-                    byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                    byte* ptr = (byte*)bitmapData.Scan0;
                     int nIndex = 0;
 
                     for (int i = 0; i < nRows; ++i)
@@ -1702,7 +1702,7 @@ namespace ip
                     // Define padding offset for each scan line.  
                     int offset = bitmapData.Stride - (bitmapData.Width * 4);
                     // Every pixel contains 4 values (ARGB).
-                    byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                    byte* ptr = (byte*)bitmapData.Scan0;
                     int nIndex = 0;
 
                     for (int i = 0; i < nRows; ++i)
@@ -1828,7 +1828,7 @@ namespace ip
                 int offset = bitmapData.Stride - (bitmapData.Width * 4);
 
                 // Every pixel contains 4 values (ARGB).
-                byte* ptr = (byte*)(void*)bitmapData.Scan0;
+                byte* ptr = (byte*)bitmapData.Scan0;
                 int nIndex = 0;
                 for (int i = 0; i < nRows; ++i)
                 {
