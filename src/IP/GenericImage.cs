@@ -397,12 +397,12 @@ namespace ip
                 // Crop runs before the messages are printed, and its return value is ignored.
                 Crop(inImgProcOption);
                 Console.WriteLine("*** Begin the image cropping process!");
-                if (inImgProcOption.ImgProcessReporterType == 1)
+                if (inImgProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                     Console.WriteLine("Image crop function is not available currently!");
             }
             else if (inImgProcOption.BoolDoInvert == true)
             { 
-                if (inImgProcOption.ImgProcessReporterType == 1)
+                if (inImgProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                     Console.WriteLine("Image invert function is not available currently!"); 
             }
             // Returns the same instance, modified in place, so that calls can be chained.

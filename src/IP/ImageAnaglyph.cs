@@ -230,7 +230,7 @@ namespace ip
                     {
                         // Reporter type 1 writes to the console, 3 sends the e-mail report; any
                         // other value reports nothing but still returns true.
-                        case 1:
+                        case (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR:
                             Console.WriteLine("*** The 3-band color image is finished stretching!");
                             break;
                         case 3:

@@ -257,7 +257,7 @@ namespace ip
                     break;
             }
             // A progress message is printed only when the reporter type is 1.
-            if (myImageProcOption.ImgProcessReporterType == 1)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine(message);
             }

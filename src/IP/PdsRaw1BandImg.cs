@@ -309,7 +309,7 @@ namespace ip
 
             // Console output happens only when the reporter type is 1. The e-mail path in Stretch
             // uses type 3.
-            if (myImageProcOption.ImgProcessReporterType == 1) Console.WriteLine(message);
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR) Console.WriteLine(message);
             return UCharOutput;
         }
 
@@ -327,7 +327,7 @@ namespace ip
             try
             {
                 this.ObjStretchResults = this.ImageStrech1Band(this.ObjSamples, this.ObjLines, myImageProcOption);
-                if (myImageProcOption.ImgProcessReporterType == 1)
+                if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                     Console.WriteLine("*** The 1-band image is stretched in a 1D Byte Array!");
                 else if (myImageProcOption.ImgProcessReporterType == 3)
                 {

@@ -488,7 +488,7 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
             throw new Exception("PDS Image Processing library failed the linear stretch process because of null data.");
         var ulMinMax = FindStretchFromMinMaxByPercentage(input, ulLowerPercentage, ulUpperPercentage, myImageProcOption);
         // print messages if required
-        if (myImageProcOption.ImgProcessReporterType == 1) // PrintMessage
+        if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR) // PrintMessage
         {
             Console.WriteLine(
                 $@"*** The image will be stretched from minimum gray value of {ulMinMax[0]}.");
@@ -615,7 +615,7 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
         else
         {
             // print messages if required
-            if (myImageProcOption.ImgProcessReporterType == 1) // PrintMessage
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR) // PrintMessage
                 Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
         }
         return results;

@@ -806,7 +806,7 @@ namespace ip
                 }
                 else
                 {
-                    if (myImageProcOption.ImgProcessReporterType == 1)
+                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
                 }
             }
@@ -836,7 +836,7 @@ namespace ip
             // source range.
             double[] ranges = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
 
-            if (myImageProcOption.ImgProcessReporterType == 1)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " + ranges[0].ToString() + ".");
                 Console.WriteLine("******************************** and maximum gray value of " + ranges[1].ToString() + ".");

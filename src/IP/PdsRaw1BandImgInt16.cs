@@ -655,7 +655,7 @@ namespace ip
             double[] minMax = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage,
                                                                      myImageProcOption);
 
-            if (myImageProcOption.ImgProcessReporterType == 1)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " +
                     minMax[0].ToString() + ".");
@@ -740,7 +740,7 @@ namespace ip
             
             if(double.IsNaN(slope))
             {
-                if (myImageProcOption.ImgProcessReporterType == 1) Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
+                if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR) Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
                 
                 // On NaN the output is returned all zero.
                 return output;

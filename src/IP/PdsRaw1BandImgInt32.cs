@@ -484,7 +484,7 @@ namespace ip
             double[] mySteps = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
 
             // Reporter type 1 sends diagnostics to the console.
-            if (myImageProcOption.ImgProcessReporterType == 1)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " + mySteps[0].ToString() + ".");
                 Console.WriteLine("******************************** and maximum gray value of " + mySteps[1].ToString() + ".");
@@ -590,7 +590,7 @@ namespace ip
                 else
                 {
                     // A NaN slope leaves the output all zero.
-                    if(myImageProcOption.ImgProcessReporterType == 1)
+                    if(myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
                 }
             }

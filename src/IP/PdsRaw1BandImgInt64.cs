@@ -487,7 +487,7 @@ namespace ip
             if (input.Length == 0)
                 throw new Exception("PDS Image Processing library failed the linear stretch process because of null data.");
             double[] minMaxV = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
-            if (myImageProcOption.ImgProcessReporterType == 1)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " + minMaxV[0].ToString() + "."); Console.WriteLine("******************************** and maximum gray value of " + minMaxV[1].ToString() + ".");
             }
@@ -607,7 +607,7 @@ namespace ip
                 }
                 else
                 {
-                    if (myImageProcOption.ImgProcessReporterType == 1)
+                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
                 }
 

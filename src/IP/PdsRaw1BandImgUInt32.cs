@@ -788,7 +788,7 @@ namespace ip
 
             double[] linearPars = FindStretchFromMinMaxByPercentage(input, lowerPercentage, upperPercentage, myImageProcOption);
 
-            if (myImageProcOption.ImgProcessReporterType == 1)
+            if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
             {
                 Console.WriteLine("*** The image will be stretched from minimum gray value of " + linearPars[0].ToString() + ".");
                 Console.WriteLine("******************************** and maximum gray value of " + linearPars[1].ToString() + ".");
@@ -931,7 +931,7 @@ namespace ip
                 }
                 else
                 {
-                    if (myImageProcOption.ImgProcessReporterType == 1)
+                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("The calculated line parameter (slope value or the interception) is not-a-number.");
                 }
             }

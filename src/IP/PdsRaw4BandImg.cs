@@ -410,7 +410,7 @@ namespace ip
                 {
                     // Reporter type 1 writes to the console and type 3 finishes the reporter and
                     // sends the e-mail; other values report nothing on success.
-                    if (myImageProcOption.ImgProcessReporterType == 1)
+                    if (myImageProcOption.ImgProcessReporterType == (int)ImageProcessingOption.ProcessInfoOutputType.MONITOR)
                         Console.WriteLine("*** The 3-band color image is finished stretching!");
                     else if (myImageProcOption.ImgProcessReporterType == 3)
                     {
