@@ -1932,13 +1932,12 @@ namespace ip
                                                     tmp_inv[3] = tmp[0];
                                                     float tmp_float = BitConverter.ToSingle(tmp_inv, 0);
                                                     Double tmp_float1 = tmp_float;
-                                                    Nullable<Double> tmp_nullable1 = inImgProcOption.MaskNoDataValue;
                                                     // MaskNoDataValue is a Nullable<Double>, so this
                                                     // difference is null when no no-data value is set.
                                                     // The cast to float on the next line then throws
                                                     // InvalidOperationException instead of producing a
                                                     // mask.
-                                                    Double? tmp_value = tmp_float1 - tmp_nullable1;
+                                                    Double? tmp_value = tmp_float1 - inImgProcOption.MaskNoDataValue;
                                                     float tmp_factor = (float)tmp_value;
                                                     // A pixel is marked 255 only when it lies within
                                                     // 1e-06 of the no-data value; every other value

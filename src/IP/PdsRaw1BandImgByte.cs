@@ -550,7 +550,7 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
             // The slope is the output range over the input range. For example, mapping [50, 150]
             // to [0, 255] gives 255 / 100 = 2.55.
             var temp3 = temp1 / temp2;
-            slope = (double)temp3!.Value;
+            slope = temp3.Value;
         }
         catch (DivideByZeroException ex)
         {
@@ -561,7 +561,7 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
         {
             //  b=(Lgray * H - Hgray * L) / (H - L);
             var temp4 = lowerTo - slope * lowerGrayFrom;
-            var intercept = (double)temp4!.Value;
+            var intercept = temp4.Value;
 
             if (myImageProcOption.BoolNoData || myImageProcOption.BoolIgnorePixels)
             {
@@ -572,26 +572,26 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
                     // being stretched. Inputs at or beyond either end are clamped to lowerTo or
                     // upperTo.
                     if (myImageProcOption.BoolNoData &&
-                        Math.Abs((short)(byte)(input[ii] - (byte)myImageProcOption.ImgNoDataValue!.Value)) < 1e-06)
+                        Math.Abs((short)(byte)(input[ii] - (byte)myImageProcOption.ImgNoDataValue.Value)) < 1e-06)
                     {
                         y = input[ii];
                     }
                     else if (myImageProcOption.ImgIgnorePixelValue != null && myImageProcOption.BoolIgnorePixels &&
-                             Math.Abs((short)(byte)(input[ii] - (byte)myImageProcOption.ImgIgnorePixelValue!.Value)) < 1e-06)
+                             Math.Abs((short)(byte)(input[ii] - (byte)myImageProcOption.ImgIgnorePixelValue.Value)) < 1e-06)
                     {
                         y = input[ii];
                     }
                     else if (input[ii] <= lowerGrayFrom)
-                        y = (byte)lowerTo!.Value;
+                        y = (byte)lowerTo.Value;
                     else if (input[ii] >= upperGrayFrom)
-                        y = (byte)upperTo!.Value;
+                        y = (byte)upperTo.Value;
                     else
                     {
                         // Inputs here lie strictly between the two range ends, so the linear value
                         // stays inside [lowerTo, upperTo] apart from rounding. The check on the
                         // next line caps any rounding overshoot at upperTo.
                         y = Convert.ToByte(input[ii] * slope + intercept);
-                        if (y > upperTo) y = (byte)upperTo!.Value;
+                        if (y > upperTo) y = (byte)upperTo.Value;
                     }
                     results[ii] = y;
                 }
@@ -601,12 +601,12 @@ public class PdsRaw1BandImgByte : PdsRaw1BandImg
                 for (int ii = 0; ii < results.Length; ii++)//for each pixel
                 {
                     byte y;
-                    if (input[ii] <= lowerGrayFrom) y = (byte)lowerTo!.Value;
-                    else if (input[ii] >= upperGrayFrom) y = (byte)upperTo!.Value;
+                    if (input[ii] <= lowerGrayFrom) y = (byte)lowerTo.Value;
+                    else if (input[ii] >= upperGrayFrom) y = (byte)upperTo.Value;
                     else
                     {
                         y = Convert.ToByte(input[ii] * slope + intercept);
-                        if (y > upperTo) y = (byte)upperTo!.Value;
+                        if (y > upperTo) y = (byte)upperTo.Value;
                     }
                     results[ii] = y; // at the end, linearPercent
                 }

@@ -458,7 +458,7 @@ namespace ip
                     double? fk1 = toMaxV - toMinV;
                     double? fk2 = fromMaxV - fromMinV;
                     double? m1 = (fk1 / fk2);
-                    slopeV = (double)m1.Value;
+                    slopeV = m1.Value;
                 }
                 catch (DivideByZeroException exc)
                 {
@@ -470,7 +470,7 @@ namespace ip
                 {
                     //y = ax + b
                     double? temp1 = toMinV - slopeV * fromMinV;
-                    double blineV = (double)temp1.Value;
+                    double blineV = temp1.Value;
 
                     ushort tempV;
                     if (myImageProcOption.BoolNoData || myImageProcOption.BoolIgnorePixels)
