@@ -273,9 +273,9 @@ namespace ip
                 throw new Exception("The input does not hold enough data for the given image size.");
 
             int nPix = nColumns * nRows * nBands;
-            // This local array hides the field and is only published after every pixel has
+            // This local array is only published to the field after every pixel has
             // decoded. A failure part-way through leaves the previous image untouched.
-            Int64[] ObjConvertedRawImg = new Int64[nPix];
+            Int64[] converted = new Int64[nPix];
             Byte[] BufferData = new byte[8];
 
             for (int k = 0; k < nPix; ++k)
@@ -286,9 +286,9 @@ namespace ip
                     BufferData[idx] = data[offset + 8 - 1 - idx];
                 // BitConverter reads in host byte order. Reversing each 8-byte group turns
                 // big-endian file data into the right value on a little-endian host.
-                ObjConvertedRawImg[k] = BitConverter.ToInt64(BufferData, 0);
+                converted[k] = BitConverter.ToInt64(BufferData, 0);
             }
-            this.ObjConvertedRawImg = ObjConvertedRawImg;
+            ObjConvertedRawImg = converted;
 
             // The string list is rebuilt from the field, so it has to follow the assignment above.
             ListRawData = GetRawList();

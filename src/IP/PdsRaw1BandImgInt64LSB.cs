@@ -57,7 +57,7 @@ namespace ip
                 throw new Exception("The input does not hold enough data for the given image size.");
 
             int nPix = nColumns * nRows * nBands;
-            Int64[] ObjConvertedRawImg = new Int64[nPix];
+            Int64[] converted = new Int64[nPix];
             Byte[] BufferData = new byte[8];
 
             for (int k = 0; k < nPix; ++k)
@@ -66,9 +66,9 @@ namespace ip
                                     // Little endian LSB to MSB
                 for (int idx = 0; idx < 8; ++idx)
                     BufferData[idx] = data[offset + idx];
-                ObjConvertedRawImg[k] = BitConverter.ToInt64(BufferData, 0);
+                converted[k] = BitConverter.ToInt64(BufferData, 0);
             }
-            this.ObjConvertedRawImg = ObjConvertedRawImg;
+            ObjConvertedRawImg = converted;
 
             ListRawData = GetRawList();
         }
